@@ -1,0 +1,8 @@
+using URandom = UnityEngine.Random;
+using UnityEngine.SceneManagement;
+using UnityEngine;
+
+public class LevelLoadByID : MonoBehaviour
+{
+
+}

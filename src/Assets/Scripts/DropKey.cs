@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class DropKey : MonoBehaviour
+{
+    //Data
+    public GameObject Key;
+    private Vector3 positiononMap;
+
+    //Functions
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        positiononMap = this.transform.position;
+    }
+
+    private void OnDestroy()
+    {
+        Instantiate(Key, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);  //Creates Key
+    }
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class HardDriveFSM : MonoBehaviour
+{
+    public enum State
+    {
+        Idle,
+        Swipe,
+        Saw,
+        Death
+    }
+
+    State currentState;
+
+    public float maxHealth;
+    float currentHealth;
+
+    public float swipeDamage;
+    public float sawDamage;
+    public GameObject sawSpawnPoint;
+
+    public float timeInIdle;
+    float internalTimeInIdle;
+
+    public State startState;
+    // Start is called before the first frame update
+    void Start()
+    {
+        currentHealth = maxHealth;
+        internalTimeInIdle = timeInIdle;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(currentHealth <= 0)
+        {
+            currentState = State.Death;
+        }
+
+        switch (currentState)
+        {
+            case State.Idle:
+                Idle();
+            break;
+            case State.Swipe:
+                Swipe();
+            break;
+            case State.Saw:
+                Saw();
+            break;
+            case State.Death:
+                Death();
+            break;
+        }
+    }
+
+    public void Idle(){
+        internalTimeInIdle -= Time.deltaTime;
+        if(internalTimeInIdle <= 0)
+        {
+            currentState = State.Swipe;
+        }
+    }
+
+    public void Swipe(){
+
+    }
+
+    public void Saw(){
+
+    }
+
+    public void ApplyDamage(float damage){
+        currentHealth = currentHealth - damage;
+    }
+
+    public void Death(){
+        Destroy(gameObject);
+    }
+}
