@@ -219,6 +219,7 @@ public class JsonStatsManager : MonoBehaviour
         theSaveManager.saveSlot1 = true;
         saveSlot1.name = "Save_Slot_1";
         DestroyFile(saveSlot1);
+        theSaveManager.saveSlot1 = false;
     }
 
     public void DeleteFile2()
@@ -226,6 +227,7 @@ public class JsonStatsManager : MonoBehaviour
         theSaveManager.saveSlot2 = true;
         saveSlot2.name = "Save_Slot_2";
         DestroyFile(saveSlot2);
+        theSaveManager.saveSlot2 = false;
     }
 
     public void DeleteFile3()
@@ -233,6 +235,7 @@ public class JsonStatsManager : MonoBehaviour
         theSaveManager.saveSlot3 = true;
         saveSlot3.name = "Save_Slot_3";
         DestroyFile(saveSlot3);
+        theSaveManager.saveSlot3 = false;
     }
 
     public void DestroyFile(Stats myStats)
@@ -324,6 +327,7 @@ public class JsonStatsManager : MonoBehaviour
         myStats.TB = false;
         myStats.RR = false;
         myStats.Ab = false;
+        myStats.TM = false;
 
         for (int i = 0; i < myStats.hTiers.Length; i++)
         {
@@ -414,10 +418,15 @@ public class JsonStatsManager : MonoBehaviour
         myStats.thePlayer = GameObject.FindGameObjectWithTag("Player");
 
         if (theSaveManager.redSkin == true)
+        {
             myStats.red = true;
-
+            myStats.blue = false;
+        }
         else if (theSaveManager.blueSkin == true)
+        {
             myStats.blue = true;
+            myStats.red = false;
+        }
 
         myStats.xPos = myStats.thePlayer.transform.position.x;
         myStats.yPos = myStats.thePlayer.transform.position.y;
@@ -630,6 +639,9 @@ public class JsonStatsManager : MonoBehaviour
             myStats.powerSkillCount++;
         myStats.Ab = scriptSkills.Ab;
         if (myStats.Ab == true)
+            myStats.powerSkillCount++;
+        myStats.TM = scriptSkills.TM;
+        if (myStats.TM == true)
             myStats.powerSkillCount++;
 
         myStats.timePlayed = string.Format("{0:0}:{1:00}:{2:00}", hours, minutes, seconds);
@@ -895,6 +907,7 @@ public class JsonStatsManager : MonoBehaviour
         scriptSkills.TB = myStats.TB;
         scriptSkills.RR = myStats.RR;
         scriptSkills.Ab = myStats.Ab;
+        scriptSkills.TM = myStats.TM;
 
         theSaveManager.lvl1Done = myStats.level1;
         theSaveManager.lvl2Done = myStats.level2;

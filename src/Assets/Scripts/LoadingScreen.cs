@@ -241,6 +241,9 @@ public class LoadingScreen : MonoBehaviour
 
         while(!operation.isDone)
         {
+            float progress = Mathf.Clamp01(operation.progress / 0.9f);
+            LoadingBar.value = progress;
+            progressText.text = progress * 100f + "%";
             yield return new WaitForEndOfFrame();
         }
         StopCoroutine(LoadAsynchronously(sceneIndex));

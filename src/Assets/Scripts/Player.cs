@@ -470,7 +470,7 @@ public class Player : MonoBehaviour
 
         if (skillTree.O)
         {
-            if (goRF != null)
+            if (goO != null)
             {
                 goO.SetActive(true);
             }
@@ -1017,7 +1017,7 @@ public class Player : MonoBehaviour
         }
         if (other.gameObject.tag == "TripMineExplosion")
         {
-            StartCoroutine("TripMineDmg");
+            skillTree.StartCoroutine("TripMineDmg");
         }
     }
 
@@ -1110,6 +1110,8 @@ public class Player : MonoBehaviour
     {
         if (GameManager.instance.survival)
         {
+            hasNuke = false;
+            hasPowerup = false;
             GameEvents.current.NukePickup();
         }
         else

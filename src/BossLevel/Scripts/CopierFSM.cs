@@ -247,6 +247,7 @@ public class CopierFSM : MonoBehaviour
                     internalChargeWindUpTimer = chargeWindUpTime;
                     internalTimeInCharge = timeInCharge;
                     internalChargeCooldown = chargeCooldown;
+                    distanceTraveled = 0f;
                     currentState = State.Spawn;
                 }  
             }

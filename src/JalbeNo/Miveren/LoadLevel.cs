@@ -140,6 +140,7 @@ public class LoadLevel : MonoBehaviour      //Class for loading levels/scenes
         while (!operation.isDone)                                   //While loading scene
         {
             float progress = Mathf.Clamp01(operation.progress / 0.9f);  //Get the current Progress/0.9f
+            progressText.text = progress * 100f + "%";                  //Show the loading percentage
 
             yield return new WaitForEndOfFrame();                   //Wait end a frame
         }

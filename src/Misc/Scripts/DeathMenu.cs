@@ -16,7 +16,7 @@ public class DeathMenu : MonoBehaviour
         playerScript = thePlayer.GetComponent<Player>();
 
         deathMenu.SetActive(false);
-        deathText = deathMenu.GetComponentInChildren<Text>();
+        deathText = deathMenu.GetComponentInChildren<Text>(true);
     }
 
     // Update is called once per frame

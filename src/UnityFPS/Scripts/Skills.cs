@@ -747,14 +747,13 @@ public class Skills : MonoBehaviour
             {
                 player.goFob.SetActive(true);
             }
-            float armorGained = 0;
-            if (armorGained <22.5)
+            float armorGained = 1.5f * aggroedNum;
+            if (armorGained > 22.5)
             {
-                armorGained = 1.5f * aggroedNum;
-                player.FoBText.text = "+" + armorGained.ToString("f0") + "\nARMOR";
-                return armorGained;
+                armorGained = 22.5f;
             }
-            else return 0;
+            player.FoBText.text = "+" + armorGained.ToString("f0") + "\nARMOR";
+            return armorGained;
         }
         else
         {
@@ -1275,7 +1274,7 @@ public class Skills : MonoBehaviour
 
             else if (ChainEnemy == Enemy)
             {
-                if (chainStacks >= 4)
+                if (chainStacks < 4)
                 {
                     chainStacks++;
                     return;

@@ -167,11 +167,13 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 
         GameEvents.current.OnReloadScene += OnReset;
         GameEvents.current.OnKillAllEnemies += DemoDeath;
+        GameEvents.current.OnNukePickup += OnNukePickup;
     }
 
     public void OnReset()
     {
         GameEvents.current.OnKillAllEnemies -= DemoDeath;
+        GameEvents.current.OnNukePickup -= OnNukePickup;
     }
 
 	private void SurvivalEnemyBalance(float survivalLevel)
@@ -289,6 +291,7 @@ public class BaseMobScript : MonoBehaviour, IDamagable
     {
 
         GameEvents.current.OnKillAllEnemies -= DemoDeath;
+        GameEvents.current.OnNukePickup -= OnNukePickup;
 
         stats.AddKillToFile();
 
@@ -380,8 +383,6 @@ public class BaseMobScript : MonoBehaviour, IDamagable
         AkSoundEngine.PostEvent("Play_DeathSound", gameObject);
         
         Destroy(gameObject);
-
-        player.GetComponent<Skills>().RemoveAggro();
     }
 
     public void DemoDeath()
@@ -533,6 +534,7 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 
     private void OnNukePickup()
     {
+        GameEvents.current.OnNukePickup -= OnNukePickup;
         Destroy(gameObject);
     }
 

@@ -14,7 +14,7 @@ public class TimedTrial : MonoBehaviour
     {
         timerText.enabled = false;
         outOfTimeUI.SetActive(false);
-        timeOutText = outOfTimeUI.GetComponentInChildren<Text>();
+        timeOutText = outOfTimeUI.GetComponentInChildren<Text>(true);
     }
 
     void Update()

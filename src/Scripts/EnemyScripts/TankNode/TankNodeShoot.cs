@@ -49,7 +49,7 @@ public class TankNodeShoot : MonoBehaviour
         else if (other.gameObject.CompareTag("Armada"))
         {
             ArmadaShip playerScript1 = other.GetComponent<ArmadaShip>();
-            Vector3 dir = transform.position - other.transform.position;
+            Vector3 dir = other.transform.position - transform.position;
             dir.Normalize();
             playerRB.AddForce(dir * grenadeForce);
             playerScript1.ApplyDamage(grenadeDamage);

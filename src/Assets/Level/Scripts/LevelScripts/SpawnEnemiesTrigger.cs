@@ -39,7 +39,7 @@ public class SpawnEnemiesTrigger : MonoBehaviour, I_Interactable
     {
         if (other.gameObject.layer == 10 && isDelay || isCinematic)
         {
-            StartCoroutine(SpawnCinematic());
+            StartCoroutine(isCinematic ? SpawnCinematic() : SpawnDelay());
         }
         else
         {

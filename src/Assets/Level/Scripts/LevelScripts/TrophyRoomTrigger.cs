@@ -109,7 +109,7 @@ public class TrophyRoomTrigger : MonoBehaviour
         speedNodeText.text = "Speed Node Kills: " + myStats.speedNodeCounter.ToString();
         tankNodeText.text = "Tank Node Kills: " + myStats.tankNodeCounter.ToString();
         splitNodeText.text = "Split Node Kills: " + myStats.splitNodeCounter.ToString();
-        pulsatingNodeText.text = "Pulsating Node Kills: " + myStats.splitNodeCounter.ToString();
+        pulsatingNodeText.text = "Pulsating Node Kills: " + myStats.pulsatingNodeCounter.ToString();
         leechNodeText.text = "Leech Node Kills: " + myStats.leechCounter.ToString();
 
         levelBeatenText.text = myStats.levelsBeaten.ToString() + "/25 Levels Completed";

@@ -18,6 +18,7 @@ public class UIManager : MonoBehaviour
     void Start()
     {
         GameEvents.current.OnDisplayPurchaseUI += DisplayUI;
+        GameEvents.current.OnDisablePurchaseUI += DisableUI;
 
         currency.text = statsManager.GetCurrency().ToString();
         roundCounter.text = "Round 1";
