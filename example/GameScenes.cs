@@ -34,7 +34,7 @@ public static class GameScenes
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.buildIndex == 0) Menu();
-            if (scene.buildIndex == 1) Hub();
+            if (scene.buildIndex == 1) Level();
         };
         SceneManager.LoadScene(0);
         Engine.Run(2);
@@ -69,8 +69,8 @@ public static class GameScenes
         return field;
     }
 
-    // Scene 1: the game's events and mode, the pause menu, the player with its skills and the camera over it
-    static void Hub()
+    // Scene 1, and what every level holds: the game's events and mode, the pause menu, the player and the camera over it
+    public static void Level()
     {
         new GameObject("GameEvents").AddComponent<GameEvents>();
         new GameObject("GameManager").AddComponent<GameManager>();

@@ -7,18 +7,11 @@ using Xunit;
 
 public class MenuTests
 {
-    static MainMenu StartMenu()
-    {
-        string data = Path.Combine(Path.GetTempPath(), "nodesiege-tests", System.Guid.NewGuid().ToString());
-        GameScenes.Start(data);
-        return Object.FindObjectOfType<MainMenu>();
-    }
-
     // Job 1: a new save in slot 1 is named, written to its file and the hub loads
     [Fact]
     public void NewSaveIsNamedWrittenAndStarted()
     {
-        MainMenu menu = StartMenu();
+        MainMenu menu = TestWorld.Menu();
         Assert.Equal("Save_Slot_1", menu.slot1Name.text);
         menu.SelectFile1();
         menu.fileNameUI.text = "Ada";
