@@ -437,6 +437,8 @@ public class JsonStatsManager : MonoBehaviour
 
     public void SaveToFile()
     {
+        if (SceneManager.GetActiveScene().buildIndex == 0)
+            menuScript = FindObjectOfType<MainMenu>();
         if (theSaveManager.saveSlot1 == true)
         {
             if (lvlDone == true)

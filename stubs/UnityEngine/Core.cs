@@ -499,9 +499,10 @@ namespace UnityEngine
         // Every exception a script threw in a message, coroutine or handler, as Unity's console shows them
         public static readonly List<Exception> exceptions = new List<Exception>();
 
+        // A fresh world: every object of the last one is destroyed, as when the game quits
         public static void Reset()
         {
-            foreach (Object o in objects.SelectMany(g => g.components.Cast<Object>().Append(g)).ToList()) o.destroyed = true;
+            foreach (GameObject g in objects.Where(g => g.transform.parent == null).ToList()) Remove(g);
             objects.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
@@ -577,11 +578,12 @@ namespace UnityEngine
             }
         }
 
+        // Update, LateUpdate and FixedUpdate reach a script only after its Start, as in Unity
         static void Broadcast(string message)
         {
             foreach (Behaviour b in Behaviours().ToList())
             {
-                if (Running(b)) Send(b, message);
+                if (Running(b) && b.started) Send(b, message);
             }
         }
 

@@ -165,6 +165,7 @@ public class MainMenu : MonoBehaviour   //Reference to mainmenu class
         }
         
         
+        SOLoadoutData.SetLoadout(LoadoutData.Loadouts.None);    //A save slot plays without a demo loadout
         SceneManager.LoadScene(1);              //Load game scene
         AkSoundEngine.PostEvent("Play_Accept", gameObject);
     }
