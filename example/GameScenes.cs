@@ -114,7 +114,7 @@ public static class GameScenes
         player.bullet = Engine.Prefab("Bullet");
         player.bullet.tag = "PlayerBullet";
         player.bullet.AddComponent<Shoot>().sparks = Engine.Prefab("Sparks");
-        player.bullet.AddComponent<SphereCollider>().isTrigger = true;
+        player.bullet.AddComponent<SphereCollider>();
         player.bullet.AddComponent<Rigidbody>().useGravity = false;
         Skills skills = go.AddComponent<Skills>();
         skills.SOLoadoutData = Loadout;

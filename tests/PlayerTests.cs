@@ -44,7 +44,7 @@ public class PlayerTests
         go.transform.position = at;
         go.AddComponent<NavMeshAgent>();
         go.AddComponent<Rigidbody>().useGravity = false;
-        go.AddComponent<SphereCollider>();
+        go.AddComponent<SphereCollider>().isTrigger = true;
         go.AddComponent<MeshRenderer>();
         GameScenes.Child(go, "Model").tag = "Model";
         var mob = go.AddComponent<BaseMobScript>();
