@@ -23,18 +23,7 @@ public class GarageTests
         return script;
     }
 
-    static void Walk(Player player, Vector3 to)
-    {
-        player.transform.position = to;
-        Engine.Run(2);
-    }
 
-    static void PressOpenUI()
-    {
-        InputAction.Press("OpenUI");
-        Engine.Run(1);
-        InputAction.Release("OpenUI");
-    }
 
     // The garage's skill tree panel: Vitality, Utility and Power branches of buttons, each with its tooltip child
     static SkillTree SkillPanel()
@@ -109,18 +98,18 @@ public class GarageTests
             doors = new GameObject("DoorManager").AddComponent<DoorManager>();
         });
 
-        Walk(player, lockDoor.transform.position);
+        TestWorld.Walk(player, lockDoor.transform.position);
         Assert.True(lockDoor.lockedDoor.enabled);
         Assert.False(lockDoor.levelText.enabled);
-        Walk(player, Vector3.zero);
+        TestWorld.Walk(player, Vector3.zero);
         Assert.False(lockDoor.lockedDoor.enabled);
         doors.UnlockAllLevels();
-        Walk(player, lockDoor.transform.position);
+        TestWorld.Walk(player, lockDoor.transform.position);
         Assert.True(lockDoor.levelText.enabled);
         Assert.False(lockDoor.lockedDoor.enabled);
 
         Assert.False(loader.levelQuestion.activeSelf);
-        Walk(player, door.transform.position);
+        TestWorld.Walk(player, door.transform.position);
         Assert.True(loader.levelQuestion.activeSelf);
         Assert.Equal("Do you want to enter Circuit System?", door.enterLevelText.text);
 
@@ -148,11 +137,11 @@ public class GarageTests
         });
         Color blue = new Color(0, 0, 1, 1);
 
-        PressOpenUI();
+        TestWorld.Press("OpenUI");
         Assert.False(garage.garageUI.activeSelf);
-        Walk(player, garage.transform.position);
+        TestWorld.Walk(player, garage.transform.position);
         Assert.True(garage.garageText.activeSelf);
-        PressOpenUI();
+        TestWorld.Press("OpenUI");
         Assert.True(garage.garageUI.activeSelf);
         Assert.Equal(0f, Time.timeScale);
 
@@ -313,9 +302,9 @@ public class GarageTests
         Player player = Object.FindObjectOfType<Player>();
         trophies.playerSpawn.position = new Vector3(0, 1, -5);
 
-        Walk(player, trophies.transform.position);
+        TestWorld.Walk(player, trophies.transform.position);
         Assert.True(trophies.trophyText.activeSelf);
-        PressOpenUI();
+        TestWorld.Press("OpenUI");
         Assert.True(trophies.trophyUI.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("Total Kills: 3", trophies.killsText.text);

@@ -80,19 +80,7 @@ public class PlayerTests
         return icon;
     }
 
-    static void Press(string action)
-    {
-        InputAction.Press(action);
-        Engine.Run(2);
-        InputAction.Release(action);
-        Engine.Run(1);
-    }
 
-    static void MoveTo(Player player, Vector3 at)
-    {
-        player.transform.position = at;
-        Engine.Run(3);
-    }
 
     // Job 12: the move action pushes the player, the mouse aims it, holding Shoot fires bullets; camera and light follow
     [Fact]
@@ -148,14 +136,14 @@ public class PlayerTests
             FireWall(90);
             Volume(new GameObject("Edge"), "FallOff", new Vector3(-4, 1, 0)).AddComponent<FallOff>().timer = 1f;
         });
-        MoveTo(player, new Vector3(4, 1, 0));
+        TestWorld.Walk(player, new Vector3(4, 1, 0));
         Assert.Equal(100f, player.currentHealth, 3);
         Assert.Equal("100", player.playerHealth.text);
         Assert.Equal(4, bars.healthBar.Count);
         Assert.True(flash.color.a > 0.3f);
         Assert.False(menu.deathMenu.activeSelf);
 
-        MoveTo(player, new Vector3(-4, 1, 0));
+        TestWorld.Walk(player, new Vector3(-4, 1, 0));
         Assert.True(player.GetComponent<Rigidbody>().useGravity);
         TestWorld.Seconds(1f);
         Assert.True(player.currentHealth <= 0f);
@@ -210,16 +198,16 @@ public class PlayerTests
         Assert.Equal(new Vector3(0, 1, 3), drop.transform.position);
         Assert.False(icon.enabled);
 
-        MoveTo(player, new Vector3(0, 1, 3));
+        TestWorld.Walk(player, new Vector3(0, 1, 3));
         Assert.True(drop == null);
         Assert.True(icon.enabled);
-        Press("Powerups");
-        MoveTo(player, new Vector3(4, 1, 0));
+        TestWorld.Press("Powerups");
+        TestWorld.Walk(player, new Vector3(4, 1, 0));
         Assert.Equal(175f, player.currentHealth);
-        MoveTo(player, new Vector3(0, 1, 0));
+        TestWorld.Walk(player, new Vector3(0, 1, 0));
         TestWorld.Seconds(4f);
         Assert.False(icon.enabled);
-        MoveTo(player, new Vector3(4, 1, 0));
+        TestWorld.Walk(player, new Vector3(4, 1, 0));
         Assert.Equal(100f, player.currentHealth, 3);
     }
 
@@ -233,8 +221,8 @@ public class PlayerTests
             Volume(new GameObject("TimeSpiral"), "TimeSpiral", new Vector3(3, 1, 0));
             Volume(new GameObject("ForceShield"), "ForceShield", new Vector3(-3, 1, 0));
         });
-        MoveTo(player, new Vector3(3, 1, 0));
-        Press("Powerups");
+        TestWorld.Walk(player, new Vector3(3, 1, 0));
+        TestWorld.Press("Powerups");
         Assert.Equal(0.75f, Time.timeScale);
         TestWorld.Seconds(5.5f / 0.75f);
         Assert.Equal(0.75f, Time.timeScale);
@@ -242,9 +230,9 @@ public class PlayerTests
         Assert.Equal(1f, Time.timeScale);
         Assert.False(player.hasPowerup);
 
-        MoveTo(player, new Vector3(-3, 1, 0));
+        TestWorld.Walk(player, new Vector3(-3, 1, 0));
         Assert.True(player.hasPowerup);
-        Press("Powerups");
+        TestWorld.Press("Powerups");
         Assert.NotNull(GameObject.Find("ForceShield(Clone)"));
         Assert.False(player.hasPowerup);
     }
@@ -262,12 +250,12 @@ public class PlayerTests
         }, 10);
         int nukes = 0;
         GameEvents.current.OnNukePickup += () => nukes++;
-        MoveTo(player, new Vector3(3, 1, 0));
+        TestWorld.Walk(player, new Vector3(3, 1, 0));
         Assert.True(icon.enabled);
-        Press("Powerups");
+        TestWorld.Press("Powerups");
         Assert.Equal(1, nukes);
         Assert.False(icon.enabled);
-        Press("Powerups");
+        TestWorld.Press("Powerups");
         Assert.Equal(1, nukes);
     }
 
@@ -282,12 +270,12 @@ public class PlayerTests
             Volume(new GameObject("HealthPack"), "Untagged", new Vector3(-3, 1, 0)).AddComponent<HealthPickup>();
             Volume(new GameObject("UltraHealthPack"), "Untagged", new Vector3(-6, 1, 0)).AddComponent<HealthPickup>();
         });
-        MoveTo(player, new Vector3(4, 1, 0));
+        TestWorld.Walk(player, new Vector3(4, 1, 0));
         Assert.Equal(150f, player.currentHealth, 3);
-        MoveTo(player, new Vector3(-3, 1, 0));
+        TestWorld.Walk(player, new Vector3(-3, 1, 0));
         Assert.Null(GameObject.Find("HealthPack"));
         Assert.Equal(155f, player.currentHealth, 3);
-        MoveTo(player, new Vector3(-6, 1, 0));
+        TestWorld.Walk(player, new Vector3(-6, 1, 0));
         Assert.Null(GameObject.Find("UltraHealthPack"));
         Assert.Equal(175f, player.currentHealth);
     }
@@ -305,18 +293,18 @@ public class PlayerTests
         });
         BaseMobScript carrier = Enemy(new Vector3(0, 1, 3), 40f);
         carrier.gameObject.AddComponent<DropKey>().Key = Volume(Engine.Prefab("Key"), "Key", Vector3.zero);
-        MoveTo(player, gate.transform.position);
+        TestWorld.Walk(player, gate.transform.position);
         Assert.NotNull(GameObject.Find("KeyGate"));
-        MoveTo(player, new Vector3(0, 1, 0));
+        TestWorld.Walk(player, new Vector3(0, 1, 0));
 
         Fire(0.5f);
         GameObject key = GameObject.FindGameObjectWithTag("Key");
         Assert.Equal(new Vector3(0, 1, 3), key.transform.position);
-        MoveTo(player, key.transform.position);
+        TestWorld.Walk(player, key.transform.position);
         Assert.True(key == null);
         Assert.Single(player.keys);
         Assert.True(gate.canOpen);
-        MoveTo(player, gate.transform.position);
+        TestWorld.Walk(player, gate.transform.position);
         Assert.True(gate == null);
         Assert.Empty(player.keys);
     }
@@ -339,17 +327,17 @@ public class PlayerTests
         guard = Enemy(new Vector3(0, 1, 3), 40f);
         var enemyGate = new GameObject("EnemyGate").AddComponent<EnemyGate>();
         enemyGate.enemies.Add(guard.gameObject);
-        MoveTo(player, new Vector3(3, 1, 0));
-        MoveTo(player, new Vector3(6, 1, 0));
-        MoveTo(player, new Vector3(0, 1, -4));
+        TestWorld.Walk(player, new Vector3(3, 1, 0));
+        TestWorld.Walk(player, new Vector3(6, 1, 0));
+        TestWorld.Walk(player, new Vector3(0, 1, -4));
         Assert.NotNull(GameObject.Find("VariantGate"));
         Assert.Equal(2, player.keys.Count);
-        MoveTo(player, new Vector3(9, 1, 0));
-        MoveTo(player, new Vector3(0, 1, -4));
+        TestWorld.Walk(player, new Vector3(9, 1, 0));
+        TestWorld.Walk(player, new Vector3(0, 1, -4));
         Assert.Null(GameObject.Find("VariantGate"));
         Assert.Empty(player.keys);
 
-        MoveTo(player, new Vector3(0, 1, 0));
+        TestWorld.Walk(player, new Vector3(0, 1, 0));
         TestWorld.Seconds(1.5f);
         Assert.NotNull(GameObject.Find("EnemyGate"));
         Fire(0.5f);
@@ -375,7 +363,7 @@ public class PlayerTests
         InputAction.SetValue("FireDirection2", new Vector2(Screen.width / 2f, 0f));
         skills.PL = true;
         skills.DB = true;
-        Press("PowerActive");
+        TestWorld.Press("PowerActive");
         Assert.Equal(500f, ahead.currentHealth);
         TestWorld.Seconds(0.6f);
         Assert.Equal(450f, ahead.currentHealth);
@@ -401,7 +389,7 @@ public class PlayerTests
         mine.ExplosionCollider.AddComponent<TripMineExplosion>();
         mine.ExplosionCollider.SetActive(false);
         skills.TM = true;
-        Press("PowerActive");
+        TestWorld.Press("PowerActive");
         Assert.NotNull(GameObject.FindGameObjectWithTag("TripMine"));
         Assert.Equal(175f, player.currentHealth);
         BaseMobScript enemy = Enemy(new Vector3(-1.1f, 1, 0), 500f);

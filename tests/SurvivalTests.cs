@@ -175,20 +175,7 @@ public class SurvivalTests
         return pad;
     }
 
-    static void Walk(Player player, Vector3 to)
-    {
-        player.transform.position = to;
-        Engine.Run(3);
-    }
 
-    // The interact button (the SurvivalDoor action)
-    static void Use()
-    {
-        InputAction.Press("SurvivalDoor");
-        Engine.Run(2);
-        InputAction.Release("SurvivalDoor");
-        Engine.Run(1);
-    }
 
     static TextMesh ScoreText(Arena a) => a.stats.survScoreChange.spawnPos.GetComponentInChildren<TextMesh>();
 
@@ -231,9 +218,9 @@ public class SurvivalTests
     {
         SurvivalDoor door = null;
         Arena a = Survival(30, a => door = Door(a, 20));
-        Walk(a.player, new Vector3(-10, 1, 0));
+        TestWorld.Walk(a.player, new Vector3(-10, 1, 0));
         Assert.Equal("Open the door: 20", a.Prompt.text);
-        Use();
+        TestWorld.Press("SurvivalDoor");
         Assert.False(door.gameObject.activeSelf);
         Assert.Equal("10", a.ui.currency.text);
         Assert.Equal("-20", ScoreText(a).text);
@@ -248,9 +235,9 @@ public class SurvivalTests
     {
         BuffPad pad = null;
         Arena a = Survival(50, a => pad = Pad(a, Buff.Buffs.DoomBlades, 40, "Doom Blades: 40"));
-        Walk(a.player, new Vector3(5, 1, 0));
+        TestWorld.Walk(a.player, new Vector3(5, 1, 0));
         Assert.Equal("Doom Blades: 40", a.Prompt.text);
-        Use();
+        TestWorld.Press("SurvivalDoor");
         Assert.True(a.player.GetComponent<Skills>().DB);
         Assert.Equal("10", a.ui.currency.text);
         Assert.False(a.ui.PurchasableUIPrompt.activeSelf);
@@ -277,9 +264,9 @@ public class SurvivalTests
             states.SOPlayerPerks = new PlayerPerksData();
             states.SOPlayerPerks.CurrentActivePerk.Name = "Armada";
         });
-        Walk(a.player, new Vector3(0, 1, 10));
+        TestWorld.Walk(a.player, new Vector3(0, 1, 10));
         Assert.True(a.player.inMysteryBox);
-        Use();
+        TestWorld.Press("SurvivalDoor");
         Assert.Equal(MysteryBoxData.States.RollingPerk, data.GetCurrentState());
         TestWorld.Seconds(1);
         Assert.Equal(MysteryBoxData.States.PromtSwap, data.GetCurrentState());
@@ -290,9 +277,9 @@ public class SurvivalTests
         Assert.False(a.ui.PurchasableUIPrompt.activeSelf);
         TestWorld.Seconds(1);
         Assert.Equal(MysteryBoxData.States.Idle, data.GetCurrentState());
-        Walk(a.player, new Vector3(0, 1, 0));
+        TestWorld.Walk(a.player, new Vector3(0, 1, 0));
         Assert.False(a.player.inMysteryBox);
-        Use();
+        TestWorld.Press("SurvivalDoor");
         Assert.Equal(MysteryBoxData.States.Idle, data.GetCurrentState());
     }
 
@@ -321,11 +308,11 @@ public class SurvivalTests
         Assert.Contains("Play_LevelUp", AkSoundEngine.postedEvents);
         TestWorld.Seconds(2);
         Assert.True(flash.color.a <= 0);
-        Walk(a.player, new Vector3(0, 1, -10));
+        TestWorld.Walk(a.player, new Vector3(0, 1, -10));
         Assert.True(sign.transform.GetChild(0).gameObject.activeSelf);
-        Walk(a.player, new Vector3(5, 1, 0));
+        TestWorld.Walk(a.player, new Vector3(5, 1, 0));
         Assert.False(sign.transform.GetChild(0).gameObject.activeSelf);
-        Use();
+        TestWorld.Press("SurvivalDoor");
         Assert.Contains("Play_BuySound", AkSoundEngine.postedEvents);
     }
 
@@ -339,7 +326,7 @@ public class SurvivalTests
         TestWorld.Seconds(12);
         Assert.Equal("Round 2", a.ui.roundCounter.text);
         Assert.Equal((2, 0, 0), (Spawned(1), Spawned(2), Spawned(3)));
-        Walk(a.player, new Vector3(20, 1, 0));
+        TestWorld.Walk(a.player, new Vector3(20, 1, 0));
         for (int frame = 0; frame < 900 && a.ui.roundCounter.text != "Round 3"; frame++) Engine.Run(1);
         Assert.Equal("Round 3", a.ui.roundCounter.text);
         Assert.Equal(0, Spawned(2));
@@ -358,12 +345,12 @@ public class SurvivalTests
             door = Door(a, 20);
             pad = Pad(a, Buff.Buffs.DoomBlades, 40, "Doom Blades: 40");
         });
-        Walk(a.player, new Vector3(-10, 1, 0));
-        Use();
+        TestWorld.Walk(a.player, new Vector3(-10, 1, 0));
+        TestWorld.Press("SurvivalDoor");
         Assert.True(door.gameObject.activeSelf);
         Assert.False(a.spawns.IsRoomUnlocked(2));
-        Walk(a.player, new Vector3(5, 1, 0));
-        Use();
+        TestWorld.Walk(a.player, new Vector3(5, 1, 0));
+        TestWorld.Press("SurvivalDoor");
         Assert.False(a.player.GetComponent<Skills>().DB);
         Assert.True(pad.transform.GetChild(1).GetComponent<SphereCollider>().enabled);
         Assert.Equal("Doom Blades: 40", a.Prompt.text);
@@ -379,16 +366,16 @@ public class SurvivalTests
         BuffPad pad = null;
         Arena a = Survival(100, a => pad = Pad(a, Buff.Buffs.IncreaseAttackSpeed, 10, "Fire faster: 10"));
         float rate = a.player.attackRate;
-        Walk(a.player, new Vector3(5, 1, 0));
-        Use();
+        TestWorld.Walk(a.player, new Vector3(5, 1, 0));
+        TestWorld.Press("SurvivalDoor");
         Assert.Equal(rate * 0.85f, a.player.attackRate, 4);
         Assert.True(pad.AttackSpeedimg.enabled);
         Assert.True(pad.transform.GetChild(1).GetComponent<SphereCollider>().enabled);
-        Use();
+        TestWorld.Press("SurvivalDoor");
         Assert.Equal(rate * 0.85f * 0.85f, a.player.attackRate, 4);
         Assert.Equal(75, a.stats.GetCurrency());
-        Walk(a.player, new Vector3(0, 1, 0));
-        Walk(a.player, new Vector3(5, 1, 0));
+        TestWorld.Walk(a.player, new Vector3(0, 1, 0));
+        TestWorld.Walk(a.player, new Vector3(5, 1, 0));
         Assert.Equal("Fire faster: 22", a.Prompt.text);
     }
 }

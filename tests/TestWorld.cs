@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
 
 // The scenes the tests play in, built by the example's GameScenes as the game's own scenes are
@@ -36,4 +37,20 @@ public static class TestWorld
     }
 
     public static void Seconds(float seconds) => Engine.Run((int)Math.Ceiling(seconds * 60f));
+
+    // The player presses a button action and lets it go
+    public static void Press(string action)
+    {
+        InputAction.Press(action);
+        Engine.Run(2);
+        InputAction.Release(action);
+        Engine.Run(1);
+    }
+
+    // The player arrives at a place (put there) and stays a few frames
+    public static void Walk(Player player, Vector3 to)
+    {
+        player.transform.position = to;
+        Engine.Run(3);
+    }
 }
