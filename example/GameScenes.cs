@@ -85,7 +85,8 @@ public static class GameScenes
         Blanks(camera.AddComponent<PlayerCamera>());
     }
 
-    // The player as its prefab holds it: body, collider, skin, the stat trees, the bullet it fires and its HUD
+    // The player as its prefab holds it: body, collider, skin, the stat trees, the bullet it fires, its HUD with the
+    // damage flash, and the drop table every enemy rolls on its death
     public static Player Player(Vector3 position)
     {
         var go = new GameObject("Player") { tag = "Player", layer = 10 };
@@ -108,6 +109,10 @@ public static class GameScenes
         {
             tree.AddRange(new bool[10]);
         }
+        var flash = Child(go, "DamageFlash").AddComponent<TakeDamageVisual>();
+        flash.damageFlashColor = new Color(1f, 0f, 0f, 0.5f);
+        Blanks(flash);
+        Child(go, "Drops").AddComponent<RandomDrop>();
         player.spawningLoc = Child(go, "Spawn").transform;
         player.spawningLoc.SetParent(null);
         player.bulletSpawnPoint = Child(go, "BulletSpawn");

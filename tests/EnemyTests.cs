@@ -9,15 +9,10 @@ using Xunit;
 
 public class EnemyTests
 {
-    // A level entered from slot 1 with its objects; the player gets his drop table (RandomDrop)
+    // A level entered from slot 1 with its objects
     static Player Hub(Action build, int scene = 1)
     {
-        Player player = TestWorld.Level(scene, () =>
-        {
-            Player p = UnityEngine.Object.FindObjectOfType<Player>();
-            GameScenes.Child(p.gameObject, "RandomDrop").AddComponent<RandomDrop>();
-            build();
-        });
+        Player player = TestWorld.Level(scene, build);
         AkSoundEngine.postedEvents.Clear();
         UnityEngine.Random.InitState(7);
         return player;

@@ -11,18 +11,12 @@ using Object = UnityEngine.Object;
 
 public class PlayerTests
 {
-    // A level entered from slot 1; the player carries what its prefab has in its children: the damage flash of its HUD
-    // (Player.Start looks it up) and the drop table every enemy rolls on its death (none by default)
+    // A level entered from slot 1, with what `build` adds for the player
     static Player Level(Action<Player> build = null, int index = 1)
     {
         return TestWorld.Level(index, () =>
         {
-            Player p = Object.FindObjectOfType<Player>();
-            var flash = GameScenes.Child(p.gameObject, "DamageFlash").AddComponent<TakeDamageVisual>();
-            flash.DamageImage = flash.gameObject.AddComponent<Image>();
-            flash.damageFlashColor = new Color(1f, 0f, 0f, 0.5f);
-            GameScenes.Child(p.gameObject, "Drops").AddComponent<RandomDrop>();
-            build?.Invoke(p);
+            build?.Invoke(Object.FindObjectOfType<Player>());
         });
     }
 

@@ -37,11 +37,7 @@ public class SurvivalTests
             new GameObject("Survival") { tag = "SurvivalMode" };
             RoomLogic feet = a.player.gameObject.AddComponent<RoomLogic>();
             feet.groundCheckInterval = 0.1f;
-            GameScenes.Child(a.player.gameObject, "Drops").AddComponent<RandomDrop>().drops = new RandomDrop.DropRates[0];
-            var flash = GameScenes.Child(a.player.gameObject, "DamageFlash").AddComponent<TakeDamageVisual>();
-            flash.DamageImage = GameScenes.Child(flash.gameObject, "Image").AddComponent<Image>();
-            flash.DamageImage.color = new Color(1, 0, 0, 0);
-            flash.damageFlashColor = new Color(1, 0, 0, 0.5f);
+            a.player.GetComponentInChildren<TakeDamageVisual>().DamageImage.color = new Color(1, 0, 0, 0);
 
             a.ui = new GameObject("UIManager") { tag = "UIManager" }.AddComponent<UIManager>();
             a.ui.currency = GameScenes.Child(a.ui.gameObject, "Currency").AddComponent<TextMeshProUGUI>();
