@@ -78,7 +78,7 @@ public static class GameScenes
         Child(pause, "PausePanel");
         Child(pause, "SavedFiles");
         Blanks(pause.AddComponent<PauseMenu>());
-        Player player = Player(new Vector3(0, 1, 0));
+        Player(new Vector3(0, 1, 0));
         var camera = new GameObject("PlayerCamera") { tag = "PlayerCamera" };
         camera.transform.position = new Vector3(0, 20, -10);
         camera.AddComponent<Camera>();
