@@ -118,7 +118,8 @@ public class BossTests
         Assert.Equal(8, Shots().Length);
     }
 
-    // Job 29: the Hard Drive takes the player's shots on its hitbox and is destroyed when its health runs out
+    // Job 29: the Hard Drive opens in its start state, a swipe then its saw at the player, then idles; it takes the
+    // player's shots on its hitbox and is destroyed when its health runs out (issue 11, item 7)
     [Fact]
     public void HardDriveFallsToThePlayersShots()
     {
@@ -127,12 +128,15 @@ public class BossTests
         {
             GameObject go = Point("HardDrive", new Vector3(0, 1, 10), null);
             drive = go.AddComponent<HardDriveFSM>();
-            drive.maxHealth = 100f;
+            (drive.maxHealth, drive.swipeDamage, drive.sawDamage, drive.timeInIdle) = (100f, 20f, 30f, 1f);
+            drive.startState = HardDriveFSM.State.Swipe;
+            drive.sawSpawnPoint = Point("SawSpawnPoint", go.transform.position, go);
             Box("HardDriveHitBox", go.transform.position, new Vector3(4, 2, 2), go).AddComponent<HardDriveHitBox>();
         });
         Fire(player);
         TestWorld.Seconds(0.7f);
         Assert.True(drive != null);
+        Assert.Equal(175f - player.ArmourReduction(20f) - player.ArmourReduction(30f), player.currentHealth, 3);
         TestWorld.Seconds(0.5f);
         Assert.True(drive == null);
     }

@@ -113,6 +113,30 @@ public class EnemyTests
         Assert.True(player.currentHealth < player.maxHealth);
     }
 
+    // Job 18: a leech beside the player fires its leech bullet at its attack speed; a tier-three pulsating node's pulse
+    // slows the player for its time, then his speed comes back (issue 11, items 6 and 1)
+    [Fact]
+    public void LeechShootsAndPulseSlowsThePlayer()
+    {
+        Player player = Hub(() =>
+        {
+            BaseMobScript leech = Node(BaseMobScript.EnemyEnum.Leech, 0, 3, 100f);
+            (leech.attackRange, leech.attackSpeed) = (5f, 0.5f);
+            Shot(leech, "LeechBullet", 10f, 10f).AddComponent<LeechBullet>();
+            BaseMobScript node = Node(BaseMobScript.EnemyEnum.PulsatingNode, 0, -3, 100f);
+            Aggro(node, 3f);
+            (node.immobile, node.attackRange, node.attackSpeed) = (true, 5f, 3f);
+            PulsatingNodeShoot pulse = Shot(node, "Pulse", 4f, 10f).AddComponent<PulsatingNodeShoot>();
+            (pulse.tierThree, pulse.slowTime, pulse.slowAmount) = (true, 1f, 0.5f);
+        });
+        TestWorld.Seconds(1f);
+        Assert.Equal(1f, player.movementSpeed);
+        TestWorld.Seconds(1.5f);
+        Assert.Equal(2f, player.movementSpeed);
+        // the leech's shots every half second after the level's first frames (the pulse was fired in them)
+        Assert.Equal(5, AkSoundEngine.postedEvents.Count(e => e == "Play_EnemyBullet"));
+    }
+
     // Job 19: the player shoots a splitting node (tier two) down: damage number, kill counters in slot 1's file, a
     // drop, four split nodes after him; the aggro it held on the player goes (issue 6, item 16: exactly once)
     [Fact]

@@ -160,13 +160,16 @@ public class GarageTests
         Assert.Equal(blue, player.GetComponentInChildren<Light>().color);
     }
 
-    // Job 9: buying skills spends points and writes them to the slot; Trip Mine reaches the player's skills, is kept
-    // by a save and cleared by deleting the slot (issue 6, item 4)
+    // Job 9: buying skills spends points and writes them to the slot. In one garage visit the blue skin, a stat tier and
+    // skills are bought and a node is killed: every write carries all of them, and the pause Save, a restart and the
+    // slot bring all four back (issue 11, item 2); deleting the slot clears them (issue 6, item 4)
     [Fact]
     public void SkillTreeBuysSkillsIntoTheSlot()
     {
         SkillTree tree = null;
-        Player player = TestWorld.Level(1, () => tree = SkillPanel());
+        StatsTree stats = null;
+        OpenGarage garage = null;
+        TestWorld.Level(1, () => (tree, stats, garage) = (SkillPanel(), StatPanel(), Spot<OpenGarage>("Garage", new Vector3(10, 1, 0))));
         ShowSkill tip = tree.powButtons[0].GetComponent<ShowSkill>();
         GameObject tooltip = tip.transform.GetChild(0).gameObject;
         Assert.False(tooltip.activeSelf);
@@ -175,6 +178,8 @@ public class GarageTests
         tip.OnPointerExit(new PointerEventData());
         Assert.False(tooltip.activeSelf);
 
+        garage.EquipBlue();
+        stats.DamageTier1();
         tree.PT1();
         tree.PT2();
         tree.PT3();
@@ -184,14 +189,21 @@ public class GarageTests
         Assert.Equal("Ability Points: 994", tree.abPoints.text);
         Assert.Contains("\"PUtV\":true", Slot1);
         Assert.Contains("\"TM\":true", Slot1);
+        Assert.Contains("\"red\":false,\"blue\":true", Slot1);
+        Assert.Contains("\"dTiers\":[true,", Slot1);
+        Object.FindObjectOfType<JsonStatsManager>().AddKillToFile();
+        Object.FindObjectOfType<PauseMenu>().SaveGame();
 
-        PauseMenu pause = Object.FindObjectOfType<PauseMenu>();
-        pause.SelectSavedFile1();
+        GameScenes.Start(Application.dataPath);
+        Object.FindObjectOfType<MainMenu>().SelectFile1();
+        Engine.Run(3);
+        Player player = Object.FindObjectOfType<Player>();
         Assert.True(player.GetComponent<Skills>().TM);
-        pause.SaveGame();
-        Assert.Contains("\"TM\":true", Slot1);
+        Assert.Equal(55f, player.baseDamage);
+        Assert.Equal("Blue", player.GetComponent<Renderer>().material.name);
+        Assert.Contains("\"enemiesKilledCounter\":1,", Slot1);
 
-        pause.ExitGame();
+        Object.FindObjectOfType<PauseMenu>().ExitGame();
         Engine.Run(2);
         Object.FindObjectOfType<JsonStatsManager>().DeleteFile1();
         Assert.Contains("\"TM\":false", Slot1);
@@ -283,12 +295,20 @@ public class GarageTests
         Assert.Equal(bought, new[] { player.baseDamage, player.baseMovementSpeed, player.baseAttackRate, player.baseCriticalChance });
     }
 
-    // Job 11: the trophy room shows the active slot's kill counts and finished levels
+    // Job 11: the trophy room shows the active slot's kill counts and finished levels. Level 1 is finished the game's way,
+    // through its end portal, the demo's end, the main menu and the slot: it is in the slot's file once, door 2 opens
+    // and the trophy room counts it (issue 11, item 3)
     [Fact]
     public void TrophyRoomShowsTheSlotsCounts()
     {
         TrophyRoomTrigger trophies = null;
-        TestWorld.Level(1, () => trophies = Spot<TrophyRoomTrigger>("TrophyRoom", new Vector3(10, 1, 0)));
+        LevelSelect door2 = null;
+        TestWorld.Level(1, () =>
+        {
+            trophies = Spot<TrophyRoomTrigger>("TrophyRoom", new Vector3(10, 1, 0));
+            door2 = Spot<LevelSelect>("Door2Lock", new Vector3(-10, 1, 0));
+            door2.level2 = true;
+        });
         JsonStatsManager json = Object.FindObjectOfType<JsonStatsManager>();
         json.AddKillToFile();
         json.AddKillToFile();
@@ -296,10 +316,24 @@ public class GarageTests
         json.AddPulsatingNodeToFile();
         json.AddPulsatingNodeToFile();
         json.AddSplitingNodeToFile();
-        json.lvlDone = true;
-        SceneManager.LoadScene(1);
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.buildIndex == 3) GameScenes.Level();
+            if (scene.buildIndex == 3) TestWorld.EndPortal(Spot<BeatLevel>("EndPortal", new Vector3(0, 1, 10)), 1);
+        };
+        SceneManager.LoadScene(3);
+        Engine.Run(2);
+        TestWorld.Walk(Object.FindObjectOfType<Player>(), new Vector3(0, 1, 10));
+        TestWorld.Seconds(11f);
+        SceneManager.LoadScene("MainMenu");
+        Engine.Run(2);
+        Object.FindObjectOfType<MainMenu>().SelectFile1();
         Engine.Run(3);
+        Assert.Contains("\"levelsBeaten\":1,\"level1\":true,\"level2\":false", Slot1);
         Player player = Object.FindObjectOfType<Player>();
+        TestWorld.Walk(player, door2.transform.position);
+        Assert.True(door2.levelText.enabled);
+        Assert.False(door2.lockedDoor.enabled);
         trophies.playerSpawn.position = new Vector3(0, 1, -5);
 
         TestWorld.Walk(player, trophies.transform.position);

@@ -124,12 +124,7 @@ public class LevelTests
             end.enemies = new List<GameObject> { new GameObject("Node1"), new GameObject("Node2") };
             end.EndPortalDialogue = new ConversationData();
             end.endPortal = Trigger(new GameObject("EndPortal"), new Vector3(0, 1, 30));
-            beat = end.endPortal.AddComponent<BeatLevel>();
-            beat.EndDemoConvo = new ConversationData();
-            beat.Fade = new GameObject("Fade");
-            beat.Fade.SetActive(false);
-            beat.targetLoadingScreen = new GameObject("LoadingScreen");
-            GameScenes.Blanks(beat.targetLoadingScreen.AddComponent<LoadingScreen>());
+            beat = TestWorld.EndPortal(end.endPortal.AddComponent<BeatLevel>(), 1);
         });
         Assert.Equal(0f, Time.timeScale);
         panel.GetComponent<StartObjectiveUI>().StartLevel();
@@ -156,6 +151,9 @@ public class LevelTests
         Assert.True(beat.Fade.activeSelf);
         TestWorld.Seconds(8f);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Engine.Run(2);
+        // No script throws in the end scene, which has no player (issue 11, item 8)
+        Assert.Empty(Engine.exceptions);
     }
 
     // Job 26: raising a room's event locks its boundaries and wakes its spawners for the time to survive, then frees it

@@ -24,6 +24,8 @@ public class MenuTests
         Engine.Run(2);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Contains("\"name\":\"Ada\"", File.ReadAllText(Application.dataPath + "/StatsTracker.json"));
+        // No script threw in the menu, which has no player (issue 11, item 8)
+        Assert.Empty(Engine.exceptions);
     }
 
     // Slot 2 writes StatsTracker1.json and slot 3 StatsTracker2.json, the other files stay, and the next start reads them back
@@ -62,17 +64,21 @@ public class MenuTests
         Assert.Equal("Save_Slot_1", Read(1).name);
     }
 
-    // Delete resets the slot's own file and the slot asks for a name again; slot 2 deleted after slot 1 writes slot 2's
-    // file, not slot 1's (issue 6, item 7)
+    // Delete resets the slot's own file and the slot asks for a name again; a delete writes its own slot's file only,
+    // after another delete (issue 6, item 7) or a slot picked and closed by a one-character name (issue 11, item 4)
     [Fact]
     public void DeleteResetsEachSlotsOwnFile()
     {
-        MainMenu menu = MenuWith(1, s => { s.name = "Ada"; s.enemiesKilledCounter = 9; }, 2, s => { s.name = "Bea"; s.level1 = true; });
+        MainMenu menu = MenuWith(2, s => { s.name = "Bea"; s.enemiesKilledCounter = 9; }, 3, s => { s.name = "Cy"; s.level1 = true; });
+        menu.SelectFile1();
+        menu.fileNameUI.text = "Q";
+        menu.StartGame();
         JsonStatsManager slots = Object.FindObjectOfType<JsonStatsManager>();
-        slots.DeleteFile1();
         slots.DeleteFile2();
-        Assert.Equal(("Save_Slot_1", 0), (Read(1).name, Read(1).enemiesKilledCounter));
-        Assert.Equal(("Save_Slot_2", false), (Read(2).name, Read(2).level1));
+        slots.DeleteFile3();
+        Assert.Equal("Save_Slot_1", Read(1).name);
+        Assert.Equal(("Save_Slot_2", 0), (Read(2).name, Read(2).enemiesKilledCounter));
+        Assert.Equal(("Save_Slot_3", false), (Read(3).name, Read(3).level1));
         menu.SelectFile2();
         Engine.Run(2);
         Assert.True(menu.newFileUI2.gameObject.activeSelf);

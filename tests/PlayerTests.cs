@@ -205,7 +205,8 @@ public class PlayerTests
         Assert.Equal(100f, player.currentHealth, 3);
     }
 
-    // Job 14 rules: Time Spiral slows the game for 6 s; the force shield is fired and used up
+    // Job 14 rules: Time Spiral slows the game for 6 s; the force shield is fired and used up; Damage Mod, Lightning
+    // Speed and Rapid Fire hold over the skills' recompute for their time, then the base stats come back
     [Fact]
     public void PowerupTimersAndUses()
     {
@@ -214,7 +215,13 @@ public class PlayerTests
             p.forceShield = Engine.Prefab("ForceShield");
             Volume(new GameObject("TimeSpiral"), "TimeSpiral", new Vector3(3, 1, 0));
             Volume(new GameObject("ForceShield"), "ForceShield", new Vector3(-3, 1, 0));
+            foreach (string tag in new[] { "DamageMod", "LightningSpeed", "RapidFire" }) Volume(new GameObject(tag), tag, new Vector3(0, 1, 3));
         });
+        TestWorld.Walk(player, new Vector3(0, 1, 3));
+        TestWorld.Press("Powerups");
+        Assert.Equal((62.5f, 2.5f, 0.15f), (player.damage, player.movementSpeed, player.attackRate));
+        TestWorld.Seconds(6f);
+        Assert.Equal((50f, 2f, 0.4f), (player.damage, player.movementSpeed, player.attackRate));
         TestWorld.Walk(player, new Vector3(3, 1, 0));
         TestWorld.Press("Powerups");
         Assert.Equal(0.75f, Time.timeScale);

@@ -213,16 +213,19 @@ public class SurvivalTests
     public void BuyingADoorOpensItsRooms()
     {
         SurvivalDoor door = null;
-        Arena a = Survival(30, a => door = Door(a, 20));
+        Arena a = Survival(50, a => door = Door(a, 20));
         TestWorld.Walk(a.player, new Vector3(-10, 1, 0));
         Assert.Equal("Open the door: 20", a.Prompt.text);
         TestWorld.Press("SurvivalDoor");
         Assert.False(door.gameObject.activeSelf);
-        Assert.Equal("10", a.ui.currency.text);
+        Assert.Equal("30", a.ui.currency.text);
         Assert.Equal("-20", ScoreText(a).text);
         Assert.True(a.spawns.IsRoomUnlocked(2));
         Assert.True(a.spawners[1].gameObject.activeSelf);
         Assert.False(a.ui.PurchasableUIPrompt.activeSelf);
+        // The door bought is not paid for again (issue 11, item 5)
+        TestWorld.Press("SurvivalDoor");
+        Assert.Equal("30", a.ui.currency.text);
     }
 
     // Job 36: a buff pad gives its skill for its cost, then goes dim and shut

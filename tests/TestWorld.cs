@@ -36,6 +36,18 @@ public static class TestWorld
         return UnityEngine.Object.FindObjectOfType<Player>();
     }
 
+    // A level's end portal as the level holds it: entering it ends level `levelNumber` (BeatLevel) into the demo's end
+    public static BeatLevel EndPortal(BeatLevel beat, int levelNumber)
+    {
+        beat.levelNumber = levelNumber;
+        beat.EndDemoConvo = new ConversationData();
+        beat.Fade = new GameObject("Fade");
+        beat.Fade.SetActive(false);
+        beat.targetLoadingScreen = new GameObject("LoadingScreen");
+        GameScenes.Blanks(beat.targetLoadingScreen.AddComponent<LoadingScreen>());
+        return beat;
+    }
+
     public static void Seconds(float seconds) => Engine.Run((int)Math.Ceiling(seconds * 60f));
 
     // The player presses a button action and lets it go

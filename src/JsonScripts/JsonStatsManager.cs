@@ -197,7 +197,7 @@ public class JsonStatsManager : MonoBehaviour
 
     void Update()
     {
-        if (SceneManager.GetActiveScene().buildIndex == 2)
+        if (SceneManager.GetActiveScene().buildIndex == 2 || SceneManager.GetActiveScene().buildIndex == 0)
             return;
 
         if (gotComponents == false)
@@ -217,6 +217,8 @@ public class JsonStatsManager : MonoBehaviour
     public void DeleteFile1()
     {
         theSaveManager.saveSlot1 = true;
+        theSaveManager.saveSlot2 = false;
+        theSaveManager.saveSlot3 = false;
         saveSlot1.name = "Save_Slot_1";
         DestroyFile(saveSlot1);
         theSaveManager.saveSlot1 = false;
@@ -225,6 +227,8 @@ public class JsonStatsManager : MonoBehaviour
     public void DeleteFile2()
     {
         theSaveManager.saveSlot2 = true;
+        theSaveManager.saveSlot3 = false;
+        theSaveManager.saveSlot1 = false;
         saveSlot2.name = "Save_Slot_2";
         DestroyFile(saveSlot2);
         theSaveManager.saveSlot2 = false;
@@ -233,6 +237,8 @@ public class JsonStatsManager : MonoBehaviour
     public void DeleteFile3()
     {
         theSaveManager.saveSlot3 = true;
+        theSaveManager.saveSlot1 = false;
+        theSaveManager.saveSlot2 = false;
         saveSlot3.name = "Save_Slot_3";
         DestroyFile(saveSlot3);
         theSaveManager.saveSlot3 = false;
@@ -441,7 +447,7 @@ public class JsonStatsManager : MonoBehaviour
             menuScript = FindObjectOfType<MainMenu>();
         if (theSaveManager.saveSlot1 == true)
         {
-            if (lvlDone == true)
+            if (lvlDone == true && SceneManager.GetActiveScene().buildIndex != 0)
             {
                 saveSlot1.levelsBeaten++;
             }
@@ -455,7 +461,7 @@ public class JsonStatsManager : MonoBehaviour
         }
         if (theSaveManager.saveSlot2 == true)
         {
-            if (lvlDone == true)
+            if (lvlDone == true && SceneManager.GetActiveScene().buildIndex != 0)
             {
                 saveSlot2.levelsBeaten++;
             }
@@ -469,7 +475,7 @@ public class JsonStatsManager : MonoBehaviour
         }
         if (theSaveManager.saveSlot3 == true)
         {
-            if (lvlDone == true)
+            if (lvlDone == true && SceneManager.GetActiveScene().buildIndex != 0)
             {
                 saveSlot3.levelsBeaten++;
             }

@@ -345,7 +345,7 @@ public class PathingMobScript : MonoBehaviour
 
     public void Shoot()
     {
-        if (enemyType == EnemyEnum.SpeedNode || enemyType == EnemyEnum.TankNode || enemyType == EnemyEnum.PulsatingNode || enemyType == EnemyEnum.BoomBox)
+        if (enemyType == EnemyEnum.SpeedNode || enemyType == EnemyEnum.TankNode || enemyType == EnemyEnum.PulsatingNode || enemyType == EnemyEnum.Leech || enemyType == EnemyEnum.BoomBox)
         {
             if (fireRate <= 0)
             {

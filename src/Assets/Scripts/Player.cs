@@ -620,7 +620,7 @@ public class Player : MonoBehaviour
             {
                 if (targetSurvDoorway != null)
                 {
-                    targetSurvDoorway.GetComponent<SurvivalDoor>().TryOpenSurvDoor();
+                    targetSurvDoorway.GetComponent<SurvivalDoor>().TryOpenSurvDoor(this);
                 }
             }
         }
@@ -1169,10 +1169,10 @@ public class Player : MonoBehaviour
     IEnumerator LightningSpeed()
     {
         hasLightningSpeed = false;
-        movementSpeed = movementSpeed * 1.25f;
+        baseMovementSpeed = baseMovementSpeed * 1.25f;
         timer = 6.0f;
         yield return new WaitForSeconds(timer);
-        movementSpeed = movementSpeed / 1.25f;
+        baseMovementSpeed = baseMovementSpeed / 1.25f;
         hasPowerup = false;
     }
 
@@ -1180,10 +1180,10 @@ public class Player : MonoBehaviour
     IEnumerator Boost()
     {
         hasBoost = false;
-        movementSpeed = movementSpeed * 1.5f;
+        baseMovementSpeed = baseMovementSpeed * 1.5f;
         timer = 2.0f;
         yield return new WaitForSeconds(timer);
-        movementSpeed = movementSpeed / 1.5f;
+        baseMovementSpeed = baseMovementSpeed / 1.5f;
         hasPowerup = false;
     }
 
@@ -1191,10 +1191,10 @@ public class Player : MonoBehaviour
     IEnumerator DamageMod()
     {
         hasDamageMod = false;
-        damage = damage * 1.25f;
+        baseDamage = baseDamage * 1.25f;
         timer = 5.0f;
         yield return new WaitForSeconds(timer);
-        damage = damage / 1.25f;
+        baseDamage = baseDamage / 1.25f;
         hasPowerup = false;
     }
     // A powerup that makes the player immune to damage
@@ -1212,12 +1212,13 @@ public class Player : MonoBehaviour
     IEnumerator RapidFire()
     {
         hasRapidFire = false;
+        float startRate = baseAttackRate;
         attackRateTimer = 0.15f;
-        attackRate = 0.15f;
+        baseAttackRate = 0.15f;
         timer = 6.0f;
         yield return new WaitForSeconds(timer);
         attackRateTimer = 0.20f;
-        attackRate = 0.20f;
+        baseAttackRate = startRate;
         hasPowerup = false;
     }
 
@@ -1229,10 +1230,10 @@ public class Player : MonoBehaviour
     // Slows player's movement by an inputted amount for a certain amount of time
     public IEnumerator SlowPlayer(float slowTime, float slowAmount)
     {
-        float startSpeed = movementSpeed;
-        movementSpeed *= slowAmount;
+        float startSpeed = baseMovementSpeed;
+        baseMovementSpeed *= slowAmount;
         yield return new WaitForSeconds(slowTime);
-        movementSpeed = startSpeed;
+        baseMovementSpeed = startSpeed;
         isCurrentlySlowed = false;
     }
 }

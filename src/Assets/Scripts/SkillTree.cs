@@ -24,6 +24,7 @@ public class SkillTree : MonoBehaviour
     private JsonStatsManager.Stats currentStats = new JsonStatsManager.Stats();
     private JsonStatsManager JsonStats;
     private SaveGame JsonSave;
+    private Skills playerSkills;
     public GameObject background;
 
     //vitality bools
@@ -81,7 +82,15 @@ public class SkillTree : MonoBehaviour
 
         JsonStats = FindObjectOfType<JsonStatsManager>();
         JsonSave = FindObjectOfType<SaveGame>();
-        JsonStats.LoadSave(ref currentStats);
+        playerSkills = GameObject.FindGameObjectWithTag("Player").GetComponent<Skills>();
+
+        //work on the save manager's copy of the active slot, the one every other save of the slot writes
+        if (JsonSave.saveSlot1)
+            currentStats = JsonStats.saveSlot1;
+        if (JsonSave.saveSlot2)
+            currentStats = JsonStats.saveSlot2;
+        if (JsonSave.saveSlot3)
+            currentStats = JsonStats.saveSlot3;
 
         CheckSave();
 
@@ -188,7 +197,7 @@ public class SkillTree : MonoBehaviour
         {
             GR = true;
             ButtonOff();
-            currentStats.GR = GR;
+            currentStats.GR = playerSkills.GR = GR;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -199,7 +208,7 @@ public class SkillTree : MonoBehaviour
         {
             HS = true;
             ButtonOff();
-            currentStats.HS = HS;
+            currentStats.HS = playerSkills.HS = HS;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -210,7 +219,7 @@ public class SkillTree : MonoBehaviour
         {
             AA = true;
             ButtonOff();
-            currentStats.AA = AA;
+            currentStats.AA = playerSkills.AA = AA;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -223,7 +232,7 @@ public class SkillTree : MonoBehaviour
             {
                 AU = true;
                 ButtonOff();
-                currentStats.AU = AU;
+                currentStats.AU = playerSkills.AU = AU;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -237,7 +246,7 @@ public class SkillTree : MonoBehaviour
             {
                 HD = true;
                 ButtonOff();
-                currentStats.HD = HD;
+                currentStats.HD = playerSkills.HD = HD;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -251,7 +260,7 @@ public class SkillTree : MonoBehaviour
             {
                 FoB = true;
                 ButtonOff();
-                currentStats.FoB = FoB;
+                currentStats.FoB = playerSkills.FoB = FoB;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -265,7 +274,7 @@ public class SkillTree : MonoBehaviour
             {
                 A = true;
                 ButtonOff();
-                currentStats.A = A;
+                currentStats.A = playerSkills.A = A;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -277,7 +286,7 @@ public class SkillTree : MonoBehaviour
         {
             VS = true;
             ButtonOff();
-            currentStats.VS = VS;
+            currentStats.VS = playerSkills.VS = VS;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -288,7 +297,7 @@ public class SkillTree : MonoBehaviour
         {
             BF = true;
             ButtonOff();
-            currentStats.BF = BF;
+            currentStats.BF = playerSkills.BF = BF;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -301,7 +310,7 @@ public class SkillTree : MonoBehaviour
             {
                 HM = true;
                 ButtonOff();
-                currentStats.HM = HM;
+                currentStats.HM = playerSkills.HM = HM;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -315,7 +324,7 @@ public class SkillTree : MonoBehaviour
             {
                 PS = true;
                 ButtonOff();
-                currentStats.PS = PS;
+                currentStats.PS = playerSkills.PS = PS;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -329,7 +338,7 @@ public class SkillTree : MonoBehaviour
             {
                 SR = true;
                 ButtonOff();
-                currentStats.SR = SR;
+                currentStats.SR = playerSkills.SR = SR;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -343,7 +352,7 @@ public class SkillTree : MonoBehaviour
             {
                 DM = true;
                 ButtonOff();
-                currentStats.DM = DM;
+                currentStats.DM = playerSkills.DM = DM;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -355,7 +364,7 @@ public class SkillTree : MonoBehaviour
         {
             O = true;
             ButtonOff();
-            currentStats.O = O;
+            currentStats.O = playerSkills.O = O;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -366,7 +375,7 @@ public class SkillTree : MonoBehaviour
         {
             RF = true;
             ButtonOff();
-            currentStats.RF = RF;
+            currentStats.RF = playerSkills.RF = RF;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -379,7 +388,7 @@ public class SkillTree : MonoBehaviour
             {
                 LC = true;
                 ButtonOff();
-                currentStats.LC = LC;
+                currentStats.LC = playerSkills.LC = LC;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -391,7 +400,7 @@ public class SkillTree : MonoBehaviour
         {
             C = true;
             ButtonOff();
-            currentStats.C = C;
+            currentStats.C = playerSkills.C = C;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -402,7 +411,7 @@ public class SkillTree : MonoBehaviour
         {
             Co = true;
             ButtonOff();
-            currentStats.Co = Co;
+            currentStats.Co = playerSkills.Co = Co;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -415,7 +424,7 @@ public class SkillTree : MonoBehaviour
             {
                 WD = true;
                 ButtonOff();
-                currentStats.WD = WD;
+                currentStats.WD = playerSkills.WD = WD;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -430,7 +439,7 @@ public class SkillTree : MonoBehaviour
             {
                 TC = true;
                 ButtonOff();
-                currentStats.TC = TC;
+                currentStats.TC = playerSkills.TC = TC;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -444,7 +453,7 @@ public class SkillTree : MonoBehaviour
             {
                 CG = true;
                 ButtonOff();
-                currentStats.CG = CG;
+                currentStats.CG = playerSkills.CG = CG;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -456,7 +465,7 @@ public class SkillTree : MonoBehaviour
         {
             FF = true;
             ButtonOff();
-            currentStats.FF = FF;
+            currentStats.FF = playerSkills.FF = FF;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -467,7 +476,7 @@ public class SkillTree : MonoBehaviour
         {
             TF = true;
             ButtonOff();
-            currentStats.TF = TF;
+            currentStats.TF = playerSkills.TF = TF;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -480,7 +489,7 @@ public class SkillTree : MonoBehaviour
             {
                 CP = true;
                 ButtonOff();
-                currentStats.CP = CP;
+                currentStats.CP = playerSkills.CP = CP;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -494,7 +503,7 @@ public class SkillTree : MonoBehaviour
             {
                 CF = true;
                 ButtonOff();
-                currentStats.CF = CF;
+                currentStats.CF = playerSkills.CF = CF;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -508,7 +517,7 @@ public class SkillTree : MonoBehaviour
             {
                 BtM = true;
                 ButtonOff();
-                currentStats.BtM = BtM;
+                currentStats.BtM = playerSkills.BtM = BtM;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -520,7 +529,7 @@ public class SkillTree : MonoBehaviour
         {
             PUtV = true;
             ButtonOff();
-            currentStats.PUtV = PUtV;
+            currentStats.PUtV = playerSkills.PUtV = PUtV;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -531,7 +540,7 @@ public class SkillTree : MonoBehaviour
         {
             Ab = true;
             ButtonOff();
-            currentStats.Ab = Ab;
+            currentStats.Ab = playerSkills.Ab = Ab;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -542,7 +551,7 @@ public class SkillTree : MonoBehaviour
         {
             TB = true;
             ButtonOff();
-            currentStats.TB = TB;
+            currentStats.TB = playerSkills.TB = TB;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -557,7 +566,7 @@ public class SkillTree : MonoBehaviour
                 {
                     Cr = true;
                     ButtonOff();
-                    currentStats.Cr = Cr;
+                    currentStats.Cr = playerSkills.Cr = Cr;
                     JsonStats.SaveItemInfo(ref (currentStats));
                 }
             }
@@ -574,7 +583,7 @@ public class SkillTree : MonoBehaviour
                 {
                     LotD = true;
                     ButtonOff();
-                    currentStats.LotD = LotD;
+                    currentStats.LotD = playerSkills.LotD = LotD;
                     JsonStats.SaveItemInfo(ref (currentStats));
                 }
             }
@@ -589,7 +598,7 @@ public class SkillTree : MonoBehaviour
             {
                 DB = true;
                 ButtonOff();
-                currentStats.DB = DB;
+                currentStats.DB = playerSkills.DB = DB;
                 JsonStats.SaveItemInfo(ref (currentStats));
             }
         }
@@ -601,7 +610,7 @@ public class SkillTree : MonoBehaviour
         {
             CR = true;
             ButtonOff();
-            currentStats.CR = CR;
+            currentStats.CR = playerSkills.CR = CR;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -612,7 +621,7 @@ public class SkillTree : MonoBehaviour
         {
             LB = true;
             ButtonOff();
-            currentStats.LB = LB;
+            currentStats.LB = playerSkills.LB = LB;
             JsonStats.SaveItemInfo(ref (currentStats));
         }
     }
@@ -627,7 +636,7 @@ public class SkillTree : MonoBehaviour
                 {
                     PL = true;
                     ButtonOff();
-                    currentStats.PL = PL;
+                    currentStats.PL = playerSkills.PL = PL;
                     JsonStats.SaveItemInfo(ref (currentStats));
                 }
             }
@@ -644,7 +653,7 @@ public class SkillTree : MonoBehaviour
                 {
                     ED = true;
                     ButtonOff();
-                    currentStats.ED = ED;
+                    currentStats.ED = playerSkills.ED = ED;
                     JsonStats.SaveItemInfo(ref (currentStats));
                 }
             }
@@ -661,7 +670,7 @@ public class SkillTree : MonoBehaviour
                 {
                     TM = true;
                     ButtonOff();
-                    currentStats.TM = TM;
+                    currentStats.TM = playerSkills.TM = TM;
                     JsonStats.SaveItemInfo(ref (currentStats));
                 }
             }
@@ -678,7 +687,7 @@ public class SkillTree : MonoBehaviour
                 {
                     RR = true;
                     ButtonOff();
-                    currentStats.RR = RR;
+                    currentStats.RR = playerSkills.RR = RR;
                     JsonStats.SaveItemInfo(ref (currentStats));
                 }
             }
@@ -695,7 +704,7 @@ public class SkillTree : MonoBehaviour
                 {
                     LS = true;
                     ButtonOff();
-                    currentStats.LS = LS;
+                    currentStats.LS = playerSkills.LS = LS;
                     JsonStats.SaveItemInfo(ref (currentStats));
                 }
             }

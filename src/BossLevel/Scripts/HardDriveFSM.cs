@@ -26,6 +26,8 @@ public class HardDriveFSM : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        currentState = startState;
+
         currentHealth = maxHealth;
         internalTimeInIdle = timeInIdle;
     }
@@ -64,11 +66,20 @@ public class HardDriveFSM : MonoBehaviour
     }
 
     public void Swipe(){
-
+        GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().ApplyDamage(swipeDamage);
+        currentState = State.Saw;
     }
 
     public void Saw(){
-
+        //the saw flies from its spawn point at the player and hurts him unless something stands in between
+        Vector3 directionToPlayer = GameObject.FindGameObjectWithTag("Player").transform.position - sawSpawnPoint.transform.position;
+        RaycastHit raycastHit;
+        if (Physics.Raycast(sawSpawnPoint.transform.position, directionToPlayer, out raycastHit) && raycastHit.transform.tag == "Player")
+        {
+            raycastHit.transform.GetComponent<Player>().ApplyDamage(sawDamage);
+        }
+        internalTimeInIdle = timeInIdle;
+        currentState = State.Idle;
     }
 
     public void ApplyDamage(float damage){

@@ -401,7 +401,7 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 
     public void Shoot()
     {
-        if (enemyType == EnemyEnum.SpeedNode || enemyType == EnemyEnum.TankNode || enemyType == EnemyEnum.PulsatingNode || enemyType == EnemyEnum.BoomBox)
+        if (enemyType == EnemyEnum.SpeedNode || enemyType == EnemyEnum.TankNode || enemyType == EnemyEnum.PulsatingNode || enemyType == EnemyEnum.Leech || enemyType == EnemyEnum.BoomBox)
         {
             if (fireRate <= 0)
             {

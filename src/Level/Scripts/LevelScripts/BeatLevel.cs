@@ -29,6 +29,8 @@ public class BeatLevel : MonoBehaviour
 
     IEnumerator EndDemo()
     {
+        CheckLevel();
+        jsonStats.lvlDone = true;
         GameEvents.current.KillAllEnemies();
 
         Debug.Log("1");

@@ -37,7 +37,7 @@ public class SurvivalDoor : IPurchasable
 
     #endregion
 
-    public void TryOpenSurvDoor()
+    public void TryOpenSurvDoor(Player player)
     {
         if(statsManager.GetCurrency() >= CostToBuy)
         {
@@ -45,6 +45,8 @@ public class SurvivalDoor : IPurchasable
             GameEvents.current.OpenSurvDoor();
             uiManager.DisableUI();
             UnlockRooms();
+            player.inSurvDoorwayTrigger = false;
+            player.targetSurvDoorway = null;
             gameObject.SetActive(false);
           
         }
