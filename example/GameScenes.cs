@@ -85,8 +85,8 @@ public static class GameScenes
         Blanks(camera.AddComponent<PlayerCamera>());
     }
 
-    // The player as its prefab holds it: body, collider, skin, the stat trees, the bullet it fires, its HUD with the
-    // damage flash, and the drop table every enemy rolls on its death
+    // The player as its prefab holds it: body, collider, skin, the stat trees, the bullet it fires, what its skills and
+    // power-ups spawn, its HUD with the damage flash, and the drop table every enemy rolls on its death
     public static Player Player(Vector3 position)
     {
         var go = new GameObject("Player") { tag = "Player", layer = 10 };
@@ -121,13 +121,45 @@ public static class GameScenes
         player.bullet.AddComponent<Shoot>().sparks = Engine.Prefab("Sparks");
         player.bullet.AddComponent<SphereCollider>();
         player.bullet.AddComponent<Rigidbody>().useGravity = false;
+        player.nukeDamage = 150f;
+        SpawnShield shield = SkillPrefab<SpawnShield>("ForceShield", Vector3.one, true);
+        (player.forceShield, shield.tag, shield.speed, shield.destroyTimer) = (shield.gameObject, "Untagged", 6f, 3f);
         Skills skills = go.AddComponent<Skills>();
         skills.SOLoadoutData = Loadout;
         skills.TriBFiringLocs = new[] { Child(go, "TriBulletLeft"), Child(go, "TriBulletRight") };
         skills.DoomBladeObjects = new[] { Child(go, "DoomBlade1"), Child(go, "DoomBlade2") };
+        skills.waveDashForce = 20f;
+        skills.TriBullets = skills.SurvTriBullets = player.bullet;
+        ArmadaShip ship = SkillPrefab<ArmadaShip>("Armada", Vector3.one * 0.2f);
+        (skills.ArmadaShip, ship.maxHealth) = (ship.gameObject, 60f);
+        skills.DoomBladeSpawnable = SkillPrefab<DoomBlades>("DoomBlade", Vector3.one * 0.3f).gameObject;
+        skills.AfterburnerCollider = SkillPrefab<AfterburnerTrail>("Afterburner", Vector3.one * 0.5f).gameObject;
+        skills.LashingBlitzCollider = SkillPrefab<LashingBlitz>("LashingBlitz", Vector3.one * 3f).gameObject;
+        skills.PhaserLaserCollider = SkillPrefab<PhaserLaser>("PhaserLaser", new Vector3(1, 1, 20)).gameObject;
+        skills.PhaserLaserCollider.GetComponent<BoxCollider>().center = new Vector3(0, 0, 10);
+        TripMine mine = SkillPrefab<TripMine>("TripMine", Vector3.one);
+        (skills.TripMineSpawnable, mine.ExplosionCollider) = (mine.gameObject, SkillPrefab<TripMineExplosion>("TripMineExplosion", Vector3.one * 4f, parent: mine.gameObject).gameObject);
+        mine.ExplosionCollider.SetActive(false);
+        skills.SonicRiftShoot = SkillPrefab<SonicRifts>("SonicRifts", new Vector3(4, 1, 4)).gameObject;
+        TimeCapsule capsule = SkillPrefab<TimeCapsule>("TimeCapsule", Vector3.one * 4f, true);
+        (skills.timeCapsule, capsule.explodingCollider, capsule.GetComponent<Rigidbody>().drag) = (capsule.gameObject, capsule.GetComponent<BoxCollider>(), 2f);
+        capsule.explodingCollider.enabled = false;
         Blanks(player);
         Blanks(skills);
         return player;
+    }
+
+    // A prefab (or a part of one) of what the player's skills and power-ups spawn: the game's script for it on a mesh
+    // with a trigger box of the tag the enemies look for, on a body without gravity if it flies
+    static T SkillPrefab<T>(string tag, Vector3 size, bool body = false, GameObject parent = null) where T : Component
+    {
+        GameObject go = parent == null ? Engine.Prefab(tag) : Child(parent, tag);
+        go.tag = tag;
+        go.AddComponent<MeshRenderer>();
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        (box.size, box.isTrigger) = (size, true);
+        if (body) go.AddComponent<Rigidbody>().useGravity = false;
+        return go.AddComponent<T>();
     }
 
     public static GameObject Child(GameObject parent, string name)

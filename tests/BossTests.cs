@@ -278,10 +278,6 @@ public class BossTests
             node = Node(Box("Node", new Vector3(0, 1, 8), new Vector3(1, 1, 1), null), 1f);
         });
         node.GetComponent<BaseMobScript>().MoveToPlayer();
-        player.forceShield = Projectile<SpawnShield>("ForceShield", "Untagged");
-        SpawnShield shield = player.forceShield.GetComponent<SpawnShield>();
-        shield.speed = 6f;
-        shield.destroyTimer = 3f;
         Transform camera = GameObject.FindGameObjectWithTag("PlayerCamera").transform;
         Aim();
         InputAction.SetValue("Move", new Vector2(0, 1));

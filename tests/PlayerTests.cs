@@ -211,7 +211,6 @@ public class PlayerTests
     {
         Player player = Level(p =>
         {
-            p.forceShield = Engine.Prefab("ForceShield");
             Volume(new GameObject("TimeSpiral"), "TimeSpiral", new Vector3(3, 1, 0));
             Volume(new GameObject("ForceShield"), "ForceShield", new Vector3(-3, 1, 0));
         });
@@ -339,25 +338,23 @@ public class PlayerTests
         Assert.Null(GameObject.Find("EnemyGate"));
     }
 
-    // Job 17: the power active fires the Phaser Laser, which hits the enemy ahead for 50 and goes; Doom Blades orbit the
-    // player and cut an enemy they pass
+    // Job 17, as a player would: holding every skill of the Power, Utility and Vitality demos, Doom Blades and Armada, in
+    // the hub with two nodes, the player uses each; the Phaser Laser hits the node ahead for 50 and goes, Doom Blades orbit
+    // the player and cut the node they pass, Triple Barrage fires three bullets a shot, Wave Dash throws the player into a
+    // fire wall 4 away whose hit is taken with the Armada out; no script throws
     [Fact]
-    public void PhaserLaserAndDoomBladesHitEnemies()
+    public void SkillsOfTheDemosHitEnemies()
     {
-        Player player = Level();
+        Player player = Level(p => FireWall(30));
+        int errors = Engine.exceptions.Count;
+        player.baseCriticalChance = 0f;
         Skills skills = player.GetComponent<Skills>();
-        skills.PhaserLaserCollider = Volume(Engine.Prefab("PhaserLaser"), "PhaserLaser", Vector3.zero);
-        skills.PhaserLaserCollider.AddComponent<PhaserLaser>();
-        skills.PhaserLaserCollider.GetComponent<BoxCollider>().size = new Vector3(1, 1, 20);
-        skills.PhaserLaserCollider.GetComponent<BoxCollider>().center = new Vector3(0, 0, 10);
-        skills.DoomBladeSpawnable = Volume(Engine.Prefab("DoomBlade"), "DoomBlade", Vector3.zero, 0.3f);
-        skills.DoomBladeSpawnable.AddComponent<DoomBlades>();
+        skills.PL = skills.TB = skills.PUtV = skills.O = skills.WD = skills.HM = skills.TF = skills.AU = skills.GR = skills.DB = skills.A = true;
         BaseMobScript ahead = Enemy(new Vector3(0, 1, 5), 500f);
         BaseMobScript behind = Enemy(new Vector3(0, 1, -1.05f), 500f);
         InputAction.SetValue("FireDirection2", new Vector2(Screen.width / 2f, 0f));
-        skills.PL = true;
-        skills.DB = true;
         TestWorld.Press("PowerActive");
+        TestWorld.Press("VitalityActive");
         Assert.Equal(500f, ahead.currentHealth);
         TestWorld.Seconds(0.6f);
         Assert.Equal(450f, ahead.currentHealth);
@@ -369,6 +366,15 @@ public class PlayerTests
         TestWorld.Seconds(1f);
         Assert.Equal(454.5f, behind.currentHealth);
         Assert.Equal(450f, ahead.currentHealth);
+        Fire(0.1f);
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("PlayerBullet").Length);
+        TestWorld.Seconds(0.5f);
+        Assert.Equal(300f, ahead.currentHealth);
+        InputAction.SetValue("Move", new Vector2(1, 0));
+        TestWorld.Press("UtilityActive");
+        TestWorld.Seconds(0.5f);
+        Assert.True(player.currentHealth < 175f);
+        Assert.Empty(Engine.exceptions.Skip(errors));
     }
 
     // Job 17: a trip mine set off by an enemy explodes and hurts the player standing in it, 4 ticks (issue 6, item 1)
@@ -376,13 +382,7 @@ public class PlayerTests
     public void TripMineExplosionHurtsPlayer()
     {
         Player player = Level();
-        Skills skills = player.GetComponent<Skills>();
-        skills.TripMineSpawnable = Volume(Engine.Prefab("TripMine"), "TripMine", Vector3.zero);
-        var mine = skills.TripMineSpawnable.AddComponent<TripMine>();
-        mine.ExplosionCollider = Volume(GameScenes.Child(skills.TripMineSpawnable, "Explosion"), "TripMineExplosion", Vector3.zero, 4f);
-        mine.ExplosionCollider.AddComponent<TripMineExplosion>();
-        mine.ExplosionCollider.SetActive(false);
-        skills.TM = true;
+        player.GetComponent<Skills>().TM = true;
         TestWorld.Press("PowerActive");
         Assert.NotNull(GameObject.FindGameObjectWithTag("TripMine"));
         Assert.Equal(175f, player.currentHealth);
