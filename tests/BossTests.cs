@@ -430,10 +430,10 @@ public class BossTests
     }
 
     // An enemy shot as its prefab holds it: a trigger sphere on a body without gravity
-    static GameObject Projectile<T>(string name, string tag = "EnemyBullet") where T : Component
+    static GameObject Projectile<T>(string name) where T : Component
     {
         GameObject shot = Engine.Prefab(name);
-        shot.tag = tag;
+        shot.tag = "EnemyBullet";
         shot.AddComponent<Rigidbody>().useGravity = false;
         shot.AddComponent<SphereCollider>().isTrigger = true;
         shot.AddComponent<T>();

@@ -316,15 +316,18 @@ public class GarageTests
         json.AddPulsatingNodeToFile();
         json.AddPulsatingNodeToFile();
         json.AddSplitingNodeToFile();
+        // Level 1 (scene 3) with its end portal; from the demo's end the player goes back to the main menu
         SceneManager.sceneLoaded += (scene, mode) =>
         {
-            if (scene.buildIndex == 3) GameScenes.Level();
-            if (scene.buildIndex == 3) TestWorld.EndPortal(Spot<BeatLevel>("EndPortal", new Vector3(0, 1, 10)), 1);
+            if (scene.buildIndex != 3) return;
+            GameScenes.Level();
+            TestWorld.EndPortal(Spot<BeatLevel>("EndPortal", new Vector3(0, 1, 10)), 1);
         };
         SceneManager.LoadScene(3);
         Engine.Run(2);
         TestWorld.Walk(Object.FindObjectOfType<Player>(), new Vector3(0, 1, 10));
         TestWorld.Seconds(11f);
+        Assert.Equal("DemoEnd", SceneManager.GetActiveScene().name);
         SceneManager.LoadScene("MainMenu");
         Engine.Run(2);
         Object.FindObjectOfType<MainMenu>().SelectFile1();

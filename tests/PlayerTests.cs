@@ -353,7 +353,6 @@ public class PlayerTests
     public void SkillsOfTheDemosHitEnemies()
     {
         Player player = Level(p => FireWall(30));
-        int errors = Engine.exceptions.Count;
         player.baseCriticalChance = 0f;
         Skills skills = player.GetComponent<Skills>();
         skills.PL = skills.TB = skills.PUtV = skills.O = skills.WD = skills.HM = skills.TF = skills.AU = skills.GR = skills.DB = skills.A = true;
@@ -381,7 +380,7 @@ public class PlayerTests
         TestWorld.Press("UtilityActive");
         TestWorld.Seconds(0.5f);
         Assert.True(player.currentHealth < 175f);
-        Assert.Empty(Engine.exceptions.Skip(errors));
+        Assert.Empty(Engine.exceptions);
     }
 
     // Job 17: a trip mine set off by an enemy explodes and hurts the player standing in it, 4 ticks (issue 6, item 1)
