@@ -169,7 +169,7 @@ public class GarageTests
         SkillTree tree = null;
         StatsTree stats = null;
         OpenGarage garage = null;
-        TestWorld.Level(1, () => (tree, stats, garage) = (SkillPanel(), StatPanel(), Spot<OpenGarage>("Garage", new Vector3(10, 1, 0))));
+        Player player = TestWorld.Level(1, () => (tree, stats, garage) = (SkillPanel(), StatPanel(), Spot<OpenGarage>("Garage", new Vector3(10, 1, 0))));
         ShowSkill tip = tree.powButtons[0].GetComponent<ShowSkill>();
         GameObject tooltip = tip.transform.GetChild(0).gameObject;
         Assert.False(tooltip.activeSelf);
@@ -191,13 +191,16 @@ public class GarageTests
         Assert.Contains("\"TM\":true", Slot1);
         Assert.Contains("\"red\":false,\"blue\":true", Slot1);
         Assert.Contains("\"dTiers\":[true,", Slot1);
-        Object.FindObjectOfType<JsonStatsManager>().AddKillToFile();
+        // a node in the hub, shot down by the player
+        BaseMobScript node = PlayerTests.Enemy(player.transform.position + new Vector3(0, 0, 3), 40f);
+        PlayerTests.Fire(0.5f);
+        Assert.True(node == null);
         Object.FindObjectOfType<PauseMenu>().SaveGame();
 
         GameScenes.Start(Application.dataPath);
         Object.FindObjectOfType<MainMenu>().SelectFile1();
         Engine.Run(3);
-        Player player = Object.FindObjectOfType<Player>();
+        player = Object.FindObjectOfType<Player>();
         Assert.True(player.GetComponent<Skills>().TM);
         Assert.Equal(55f, player.baseDamage);
         Assert.Equal("Blue", player.GetComponent<Renderer>().material.name);

@@ -32,7 +32,7 @@ public class PlayerTests
     }
 
     // A shell node as its prefab holds it: agent, body, model, hit box script, damage number and explosion
-    static BaseMobScript Enemy(Vector3 at, float health)
+    internal static BaseMobScript Enemy(Vector3 at, float health)
     {
         var go = new GameObject("ShellNode") { tag = "Tier1" };
         go.transform.position = at;
@@ -52,7 +52,7 @@ public class PlayerTests
     }
 
     // Aims the mouse straight ahead (the camera looks along +z) and holds the fire button
-    static void Fire(float seconds)
+    internal static void Fire(float seconds)
     {
         InputAction.SetValue("FireDirection2", new Vector2(Screen.width / 2f, 0f));
         InputAction.Press("Shoot");
