@@ -130,7 +130,7 @@ public static class GameScenes
         skills.DoomBladeObjects = new[] { Child(go, "DoomBlade1"), Child(go, "DoomBlade2") };
         skills.waveDashForce = 20f;
         skills.TriBullets = skills.SurvTriBullets = player.bullet;
-        ArmadaShip ship = SkillPrefab<ArmadaShip>("Armada", Vector3.one * 0.2f);
+        ArmadaShip ship = SkillPrefab<ArmadaShip>("Armada", Vector3.one);
         (skills.ArmadaShip, ship.maxHealth) = (ship.gameObject, 60f);
         skills.DoomBladeSpawnable = SkillPrefab<DoomBlades>("DoomBlade", Vector3.one * 0.3f).gameObject;
         skills.AfterburnerCollider = SkillPrefab<AfterburnerTrail>("Afterburner", Vector3.one * 0.5f).gameObject;

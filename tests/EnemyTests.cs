@@ -42,7 +42,7 @@ public class EnemyTests
     }
 
     // A node as its prefab holds it, facing the player: agent, trigger body with hit script, model, muzzle
-    static BaseMobScript Node(BaseMobScript.EnemyEnum type, float x, float z, float health, bool prefab = false)
+    internal static BaseMobScript Node(BaseMobScript.EnemyEnum type, float x, float z, float health, bool prefab = false)
     {
         GameObject go = prefab ? Engine.Prefab(type.ToString()) : At(type.ToString(), x, z);
         go.transform.LookAt(new Vector3(0, 1, 0));
@@ -62,14 +62,14 @@ public class EnemyTests
     }
 
     // Its aggro zone, a trigger child `ahead` of it, which its own shots never cross (as the project's layers keep)
-    static void Aggro(BaseMobScript mob, float ahead)
+    internal static void Aggro(BaseMobScript mob, float ahead)
     {
         GameObject zone = GameScenes.Child(mob.gameObject, "Aggro");
         zone.transform.localPosition = new Vector3(0, 0, ahead);
         Trigger<BaseMobAggro>(zone, new Vector3(4, 4, 4));
     }
 
-    static GameObject Shot(BaseMobScript mob, string name, float speed, float damage)
+    internal static GameObject Shot(BaseMobScript mob, string name, float speed, float damage)
     {
         mob.bulletSpeed = speed;
         mob.bulletDamage = damage;
@@ -325,12 +325,8 @@ public class EnemyTests
             Aggro(tank, 13f);
             (tank.moveSpeed, tank.attackRange, tank.attackSpeed, tank.grenadeForce) = (6f, 8f, 10f, 500f);
             Shot(tank, "Grenade", 10f, 10f).AddComponent<TankNodeShoot>().bulletHitVFX = Engine.Prefab("HitVFX");
-            GameObject ship = At("ArmadaShip", 0, 2.5f);
-            ship.tag = "Armada";
-            ship.AddComponent<BoxCollider>();
-            ship.AddComponent<MeshRenderer>();
-            ship.AddComponent<ArmadaShip>().maxHealth = 50f;
         });
+        player.GetComponent<Skills>().A = true;
         TestWorld.Seconds(2f);
         Assert.Contains("Play_TankBullet", AkSoundEngine.postedEvents);
         Assert.True(player.transform.position.z < -0.5f);

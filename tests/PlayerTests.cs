@@ -383,6 +383,24 @@ public class PlayerTests
         Assert.Empty(Engine.exceptions);
     }
 
+    // Job 17, issue 17: the Armada ships of the player's prefab orbit outside his body and take a speed node's shots for
+    // him; a ship that loses its health goes, and the player loses none while the ships stand
+    [Fact]
+    public void ArmadaShipsTakeTheEnemysShots()
+    {
+        Player player = Level(p =>
+        {
+            BaseMobScript mob = EnemyTests.Node(BaseMobScript.EnemyEnum.SpeedNode, 0, 6, 100f);
+            EnemyTests.Aggro(mob, 8f);
+            (mob.immobile, mob.attackRange, mob.attackSpeed) = (true, 10f, 1f);
+            EnemyTests.Shot(mob, "EnemyBullet", 10f, 30f).AddComponent<SpeedNodeShoot>().sparks = Engine.Prefab("Sparks");
+        });
+        player.GetComponent<Skills>().A = true;
+        TestWorld.Seconds(4.5f);
+        Assert.Contains(GameObject.FindGameObjectsWithTag("Armada"), s => !s.GetComponent<MeshRenderer>().enabled);
+        Assert.Equal(175f, player.currentHealth);
+    }
+
     // Job 17: a trip mine set off by an enemy explodes and hurts the player standing in it, 4 ticks (issue 6, item 1)
     [Fact]
     public void TripMineExplosionHurtsPlayer()
