@@ -1,6 +1,7 @@
 // The host's part for the game's first scenes, shared by the example and the tests: the build settings' scene list,
-// a data folder of its own started from the shipped blank save files, and scenes 0 (main menu) and 1 (hub) built as the
-// Unity scenes hold them. Engine scenes are not written: inspector references that only hold art are blank placeholders.
+// the shipped blank save files as the game's data folder and a data folder of its own for the saves, and scenes 0 (main
+// menu) and 1 (hub) built as the Unity scenes hold them. Engine scenes are not written: inspector references that only
+// hold art are blank placeholders.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,17 +18,13 @@ public static class GameScenes
     // The LoadoutData asset: one for the whole game, as an asset is
     public static LoadoutData Loadout;
 
-    // A fresh world on the stand-in engine whose saves live in dataFolder; scene 0 is loaded and has run its first frame
+    // A fresh world on the stand-in engine whose saves live in dataFolder (the persistent data path); scene 0 is loaded
+    // and has run its first frame
     public static void Start(string dataFolder)
     {
         Engine.Reset();
         Directory.CreateDirectory(dataFolder);
-        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data"), "*.json"))
-        {
-            string target = Path.Combine(dataFolder, Path.GetFileName(file));
-            if (!File.Exists(target)) File.Copy(file, target);
-        }
-        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dataFolder);
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "Data"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataFolder);
         Loadout = new LoadoutData();
         SceneManager.SetBuildScenes(BuildScenes);

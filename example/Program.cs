@@ -28,7 +28,12 @@ public static class Program
         string mode = args.Length > 0 ? args[0] : "new";
         if (mode == "new")
         {
-            int slot = args.Length > 1 ? int.Parse(args[1]) : 1;
+            int slot = args.Length > 1 ? Array.IndexOf(new[] { "1", "2", "3" }, args[1]) + 1 : 1;
+            if (slot < 1)
+            {
+                screen.WriteLine("No save slot " + args[1] + ": pick 1, 2 or 3");
+                return 1;
+            }
             string name = args.Length > 2 ? args[2] : "Ada";
             new Action[] { menu.SelectFile1, menu.SelectFile2, menu.SelectFile3 }[slot - 1]();
             Engine.Run(1);
@@ -37,7 +42,13 @@ public static class Program
         }
         else
         {
-            new Action[] { menu.LoadPowerDemo, menu.LoadUtilDemo, menu.LoadVitDemo }[Array.IndexOf(new[] { "power", "utility", "vitality" }, args.Length > 1 ? args[1] : "power")]();
+            int loadout = Array.IndexOf(new[] { "power", "utility", "vitality" }, args.Length > 1 ? args[1] : "power");
+            if (loadout < 0)
+            {
+                screen.WriteLine("No demo loadout " + args[1] + ": pick power, utility or vitality");
+                return 1;
+            }
+            new Action[] { menu.LoadPowerDemo, menu.LoadUtilDemo, menu.LoadVitDemo }[loadout]();
         }
         for (int i = 0; i < 1200 && SceneManager.GetActiveScene().buildIndex != 1; i++) Engine.Run(1);
         screen.WriteLine("Scene: " + SceneManager.GetActiveScene().buildIndex + " " + SceneManager.GetActiveScene().name);

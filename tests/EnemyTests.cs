@@ -166,7 +166,7 @@ public class EnemyTests
         TestWorld.Seconds(1.5f);
         Assert.True(mob == null);
         Assert.Equal(0f, skills.aggroedNum);
-        string save = File.ReadAllText(Application.dataPath + "/StatsTracker.json");
+        string save = File.ReadAllText(Application.persistentDataPath + "/StatsTracker.json");
         Assert.Contains("\"enemiesKilledCounter\":1,", save);
         Assert.Contains("\"splitNodeCounter\":1,", save);
         Assert.NotNull(GameObject.Find("Nuke(Clone)"));

@@ -10,7 +10,7 @@ using Xunit;
 // The hub's doors, the garage (skin, skill tree, stat tree) and the trophy room, played from save slot 1
 public class GarageTests
 {
-    static string Slot1 => File.ReadAllText(Application.dataPath + "/StatsTracker.json");
+    static string Slot1 => File.ReadAllText(Application.persistentDataPath + "/StatsTracker.json");
 
     // A hub object with a trigger box at a spot of its own, its blank inspector fields filled
     static T Spot<T>(string name, Vector3 at) where T : MonoBehaviour
@@ -197,7 +197,7 @@ public class GarageTests
         Assert.True(node == null);
         Object.FindObjectOfType<PauseMenu>().SaveGame();
 
-        GameScenes.Start(Application.dataPath);
+        GameScenes.Start(Application.persistentDataPath);
         Object.FindObjectOfType<MainMenu>().SelectFile1();
         Engine.Run(3);
         player = Object.FindObjectOfType<Player>();
@@ -213,7 +213,8 @@ public class GarageTests
     }
 
     // Skill tree rules: a skill needs its parent, one of two exclusive skills shuts the other out, only a buy spends a
-    // point, and the tree shows the bought, shut and next skills; bought skills are back when the tree opens again
+    // point, not a click on a skill owned (issue 23, item 13), and the tree shows the bought, shut and next skills; bought
+    // skills are back when the tree opens again
     [Fact]
     public void SkillTreeChoicesAreExclusiveAndCostOnePoint()
     {
@@ -228,6 +229,8 @@ public class GarageTests
         Assert.Equal(new Color(.55f, .55f, .55f, .92f), Normal("Healing Strikes"));
         tree.VT2();
         tree.VT22();
+        tree.VT1();
+        tree.VT2();
         Assert.True(tree.HS);
         Assert.False(tree.AA);
         Assert.Equal("Ability Points: 998", tree.abPoints.text);
@@ -269,14 +272,16 @@ public class GarageTests
         Assert.True(tree.healthTree[1].enabled);
     }
 
-    // Stat tree rules: tiers open one after another, stack, add or multiply by stat, and a reload gives the same stats
+    // Stat tree rules: tiers open one after another, each stat's by its own tiers (issue 23, item 1: here the crit damage
+    // tree's tier list is left empty in the scene), stack, add or multiply by stat, and a reload gives the same stats
     [Fact]
     public void StatTiersOpenInOrderAndStackAsOnLoad()
     {
         StatsTree tree = null;
-        Player player = TestWorld.Level(1, () => tree = StatPanel());
+        Player player = TestWorld.Level(1, () => (tree = StatPanel()).critDamageTier.Clear());
         Assert.True(tree.damageTree[0].enabled);
         Assert.False(tree.damageTree[1].enabled);
+        Assert.False(tree.critChanceTree[1].enabled);
 
         tree.DamageTier1();
         tree.DamageTier2();

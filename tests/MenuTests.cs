@@ -12,7 +12,8 @@ using Object = UnityEngine.Object;
 
 public class MenuTests
 {
-    // Job 1: a new save in slot 1 is named, written to its file and the hub loads
+    // Job 1: slot 1 shows the shipped blank slot's name; a new save in it is named, written to its file in the persistent
+    // data folder, not the game's data folder (issue 23, item 7), and the hub loads
     [Fact]
     public void NewSaveIsNamedWrittenAndStarted()
     {
@@ -23,12 +24,12 @@ public class MenuTests
         menu.StartGame();
         Engine.Run(2);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-        Assert.Contains("\"name\":\"Ada\"", File.ReadAllText(Application.dataPath + "/StatsTracker.json"));
+        Assert.Contains("\"name\":\"Ada\"", File.ReadAllText(Application.persistentDataPath + "/StatsTracker.json"));
         // No script threw in the menu, which has no player (issue 11, item 8)
         Assert.Empty(Engine.exceptions);
     }
 
-    // Slot 2 writes StatsTracker1.json and slot 3 StatsTracker2.json, the other files stay, and the next start reads them back
+    // Slot 2 writes StatsTracker1.json and slot 3 StatsTracker2.json, slot 1 is not written, and the next start reads them back
     [Fact]
     public void EachSlotWritesAndReadsItsOwnFile()
     {
@@ -42,7 +43,8 @@ public class MenuTests
         menu.fileNameUI3.text = "Cy";
         menu.StartGame();
         Engine.Run(2);
-        Assert.Equal(new[] { "Save_Slot_1", "Bea", "Cy" }, new[] { Read(1).name, Read(2).name, Read(3).name });
+        Assert.Equal(new[] { "Bea", "Cy" }, new[] { Read(2).name, Read(3).name });
+        Assert.False(Saved(1));
         menu = Restart();
         Assert.Equal(new[] { "Save_Slot_1", "Bea", "Cy" }, new[] { menu.slot1Name.text, menu.slot2Name.text, menu.slot3Name.text });
     }
@@ -61,7 +63,7 @@ public class MenuTests
         Assert.False(menu.newFileUI.gameObject.activeSelf);
         Assert.False(menu.textNewFile.enabled);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal("Save_Slot_1", Read(1).name);
+        Assert.False(Saved(1));
     }
 
     // Delete resets the slot's own file and the slot asks for a name again; a delete writes its own slot's file only,
@@ -76,7 +78,7 @@ public class MenuTests
         JsonStatsManager slots = Object.FindObjectOfType<JsonStatsManager>();
         slots.DeleteFile2();
         slots.DeleteFile3();
-        Assert.Equal("Save_Slot_1", Read(1).name);
+        Assert.False(Saved(1));
         Assert.Equal(("Save_Slot_2", 0), (Read(2).name, Read(2).enemiesKilledCounter));
         Assert.Equal(("Save_Slot_3", false), (Read(3).name, Read(3).level1));
         menu.SelectFile2();
@@ -279,7 +281,7 @@ public class MenuTests
     // The game started again on the same data folder, as a player relaunching it
     static MainMenu Restart()
     {
-        GameScenes.Start(Application.dataPath);
+        GameScenes.Start(Application.persistentDataPath);
         return Object.FindObjectOfType<MainMenu>();
     }
 
@@ -300,7 +302,9 @@ public class MenuTests
 
     static string FileOf(int slot) => slot == 1 ? "StatsTracker.json" : "StatsTracker" + (slot - 1) + ".json";
 
-    static JsonStatsManager.Stats Read(int slot) => JsonUtility.FromJson<JsonStatsManager.Stats>(File.ReadAllText(Path.Combine(Application.dataPath, FileOf(slot))));
+    static bool Saved(int slot) => File.Exists(Path.Combine(Application.persistentDataPath, FileOf(slot)));
+
+    static JsonStatsManager.Stats Read(int slot) => JsonUtility.FromJson<JsonStatsManager.Stats>(File.ReadAllText(Path.Combine(Application.persistentDataPath, FileOf(slot))));
 
     // Waits out the loading screen until the hub is up, then lets the player's scripts run a frame
     static Player EnterHub()

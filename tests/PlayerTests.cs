@@ -417,6 +417,40 @@ public class PlayerTests
         Assert.Equal(500f - 4 * 35f, enemy.currentHealth, 3);
     }
 
+    // Job 17 rules: trip mines that went off make room again: after five have gone off, the next press places one
+    // (issue 23, item 10)
+    [Fact]
+    public void TripMinesThatWentOffMakeRoomForNewOnes()
+    {
+        Player player = Level();
+        player.GetComponent<Skills>().TM = true;
+        for (int i = 0; i < 5; i++)
+        {
+            TestWorld.Press("PowerActive");
+            TestWorld.Seconds(25f);
+        }
+        Assert.Equal(5, GameObject.FindGameObjectsWithTag("TripMine").Length);
+        TestWorld.Walk(player, new Vector3(10, 1, 0));
+        Enemy(new Vector3(-1.1f, 1, 0), 500f);
+        TestWorld.Seconds(1f);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("TripMine"));
+        TestWorld.Press("PowerActive");
+        Assert.Single(GameObject.FindGameObjectsWithTag("TripMine"));
+    }
+
+    // Job 17 rules: Defense Mechanism adds a quarter of the player's health to his damage for as long as an enemy is
+    // aggroed, not on the first frame only (issue 23, item 15)
+    [Fact]
+    public void DefenseMechanismDamageLastsWhileAggroed()
+    {
+        Player player = Level();
+        player.GetComponent<Skills>().DM = true;
+        EnemyTests.Aggro(Enemy(new Vector3(0, 1, 1.5f), 100f), 0f);
+        Engine.Run(5);
+        Assert.Equal(1f, player.GetComponent<Skills>().aggroedNum);
+        Assert.Equal(50f + 175f * 0.25f, player.damage);
+    }
+
     // Job 17 rules: Chain Reaction adds 15% a stack on the same enemy, up to 4 stacks (issue 6, item 14)
     [Fact]
     public void ChainReactionStacksGrowUpToFour()

@@ -97,9 +97,9 @@ public class StatsTree : MonoBehaviour
         for (int i = 1; i < critChanceTree.Count; i++)
         {
             critChanceTree[i].image.color = new Color32(128, 128, 128, 255);
-            for (int j = 0; j < critDamageTier.Count; j++)
+            for (int j = 0; j < critChanceTier.Count; j++)
             {
-                if (critDamageTier[j] == false)
+                if (critChanceTier[j] == false)
                 {
                     critChanceTree[i].enabled = false;
                 }

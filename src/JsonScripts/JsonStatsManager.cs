@@ -379,17 +379,17 @@ public class JsonStatsManager : MonoBehaviour
 
         if (theSaveManager.saveSlot1 == true)
         {
-            destination = Application.dataPath + "/StatsTracker.json";
+            destination = path;
             Debug.Log(destination);
         }
         else if (theSaveManager.saveSlot2 == true)
         {
-            destination = Application.dataPath + "/StatsTracker1.json";
+            destination = path2;
             Debug.Log(destination);
         }
         else if (theSaveManager.saveSlot3 == true)
         {
-            destination = Application.dataPath + "/StatsTracker2.json";
+            destination = path3;
             Debug.Log(destination);
         }
         else
@@ -687,21 +687,24 @@ public class JsonStatsManager : MonoBehaviour
 
         if (theSaveManager.saveSlot1 == true)
         {
-            destination = Application.dataPath + "/StatsTracker.json";
+            destination = path;
         }
         else if (theSaveManager.saveSlot2 == true)
         {
-            destination = Application.dataPath + "/StatsTracker1.json";
+            destination = path2;
         }
         else if (theSaveManager.saveSlot3 == true)
         {
-            destination = Application.dataPath + "/StatsTracker2.json";
+            destination = path3;
         }
         else
         {
             Debug.Log("Null");
         }
 
+        //a slot not saved yet is read from the blank slot the game ships
+        if (destination != null && !File.Exists(destination))
+            destination = Application.dataPath + "/" + Path.GetFileName(destination);
         if (destination == null || !File.Exists(destination))
             return;
 

@@ -1230,10 +1230,9 @@ public class Player : MonoBehaviour
     // Slows player's movement by an inputted amount for a certain amount of time
     public IEnumerator SlowPlayer(float slowTime, float slowAmount)
     {
-        float startSpeed = baseMovementSpeed;
         baseMovementSpeed *= slowAmount;
         yield return new WaitForSeconds(slowTime);
-        baseMovementSpeed = startSpeed;
+        baseMovementSpeed /= slowAmount;
         isCurrentlySlowed = false;
     }
 }

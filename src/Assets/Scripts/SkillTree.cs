@@ -79,6 +79,7 @@ public class SkillTree : MonoBehaviour
         expToNxtLev = 100;
         EXP.text = exp.ToString() + "/" + expToNxtLev.ToString();
         Level.text = "Level: " + level.ToString();
+        abPoints.text = "Ability Points: " + abilityPointsTemp.ToString();
 
         JsonStats = FindObjectOfType<JsonStatsManager>();
         JsonSave = FindObjectOfType<SaveGame>();
@@ -193,7 +194,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT1()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && GR == false)
         {
             GR = true;
             ButtonOff();
@@ -204,7 +205,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT2()
     {
-        if (abilityPointsTemp > 0 && GR && AA == false)
+        if (abilityPointsTemp > 0 && HS == false && GR && AA == false)
         {
             HS = true;
             ButtonOff();
@@ -215,7 +216,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT22()
     {
-        if (abilityPointsTemp > 0 && GR && HS == false)
+        if (abilityPointsTemp > 0 && AA == false && GR && HS == false)
         {
             AA = true;
             ButtonOff();
@@ -226,7 +227,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT3()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && AU == false)
         {
             if ((HS || AA) && (HD == false && FoB == false))
             {
@@ -240,7 +241,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT32()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && HD == false)
         {
             if ((HS || AA) && (AU == false && FoB == false))
             {
@@ -254,7 +255,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT33()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && FoB == false)
         {
             if ((HS || AA) && (HD == false && AU == false))
             {
@@ -268,7 +269,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT4()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && A == false)
         {
             if (HD || AU || FoB)
             {
@@ -282,7 +283,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT5()
     {
-        if (abilityPointsTemp > 0 && A && BF == false)
+        if (abilityPointsTemp > 0 && VS == false && A && BF == false)
         {
             VS = true;
             ButtonOff();
@@ -293,7 +294,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT52()
     {
-        if (abilityPointsTemp > 0 && A && VS == false)
+        if (abilityPointsTemp > 0 && BF == false && A && VS == false)
         {
             BF = true;
             ButtonOff();
@@ -304,7 +305,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT6()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && HM == false)
         {
             if ((VS || BF) && (PS == false && SR == false))
             {
@@ -318,7 +319,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT62()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && PS == false)
         {
             if ((VS || BF) && (HM == false && SR == false))
             {
@@ -332,7 +333,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT63()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && SR == false)
         {
             if ((VS || BF) && (PS == false && HM == false))
             {
@@ -346,7 +347,7 @@ public class SkillTree : MonoBehaviour
 
     public void VT7()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && DM == false)
         {
             if (SR || PS || HM)
             {
@@ -360,7 +361,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT1()
     {
-        if (abilityPointsTemp > 0 && RF == false)
+        if (abilityPointsTemp > 0 && O == false && RF == false)
         {
             O = true;
             ButtonOff();
@@ -371,7 +372,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT12()
     {
-        if (abilityPointsTemp > 0 && O == false)
+        if (abilityPointsTemp > 0 && RF == false && O == false)
         {
             RF = true;
             ButtonOff();
@@ -382,7 +383,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT2()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && LC == false)
         {
             if (RF || O)
             {
@@ -396,7 +397,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT3()
     {
-        if (abilityPointsTemp > 0 && LC && Co == false)
+        if (abilityPointsTemp > 0 && C == false && LC && Co == false)
         {
             C = true;
             ButtonOff();
@@ -407,7 +408,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT32()
     {
-        if (abilityPointsTemp > 0 && LC && C == false)
+        if (abilityPointsTemp > 0 && Co == false && LC && C == false)
         {
             Co = true;
             ButtonOff();
@@ -418,7 +419,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT4()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && WD == false)
         {
             if ((Co || C) && TC == false)
             {
@@ -433,7 +434,7 @@ public class SkillTree : MonoBehaviour
     //Wave Dash & Time Capsule
     public void UT42()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && TC == false)
         {
             if ((Co || C) && WD == false)
             {
@@ -447,7 +448,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT5()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && CG == false)
         {
             if (WD || TC)
             {
@@ -461,7 +462,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT6()
     {
-        if (abilityPointsTemp > 0 && CG && TF == false)
+        if (abilityPointsTemp > 0 && FF == false && CG && TF == false)
         {
             FF = true;
             ButtonOff();
@@ -472,7 +473,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT62()
     {
-        if (abilityPointsTemp > 0 && CG && FF == false)
+        if (abilityPointsTemp > 0 && TF == false && CG && FF == false)
         {
             TF = true;
             ButtonOff();
@@ -483,7 +484,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT7()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && CP == false)
         {
             if ((TF || FF) && CF == false)
             {
@@ -497,7 +498,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT72()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && CF == false)
         {
             if ((TF || FF) && CP == false)
             {
@@ -511,7 +512,7 @@ public class SkillTree : MonoBehaviour
 
     public void UT8()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && BtM == false)
         {
             if (CP || CF)
             {
@@ -525,7 +526,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT1()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && PUtV == false)
         {
             PUtV = true;
             ButtonOff();
@@ -536,7 +537,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT2()
     {
-        if (abilityPointsTemp > 0 && PUtV && TB == false)
+        if (abilityPointsTemp > 0 && Ab == false && PUtV && TB == false)
         {
             Ab = true;
             ButtonOff();
@@ -547,7 +548,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT22()
     {
-        if (abilityPointsTemp > 0 && PUtV && Ab == false)
+        if (abilityPointsTemp > 0 && TB == false && PUtV && Ab == false)
         {
             TB = true;
             ButtonOff();
@@ -558,7 +559,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT3()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && Cr == false)
         {
             if (Ab || TB)
             {
@@ -575,7 +576,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT32()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && LotD == false)
         {
             if (Ab || TB)
             {
@@ -592,7 +593,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT4()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && DB == false)
         {
             if (LotD || Cr)
             {
@@ -606,7 +607,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT5()
     {
-        if (abilityPointsTemp > 0 && DB && LB == false)
+        if (abilityPointsTemp > 0 && CR == false && DB && LB == false)
         {
             CR = true;
             ButtonOff();
@@ -617,7 +618,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT52()
     {
-        if (abilityPointsTemp > 0 && DB && CR == false)
+        if (abilityPointsTemp > 0 && LB == false && DB && CR == false)
         {
             LB = true;
             ButtonOff();
@@ -628,7 +629,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT6()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && PL == false)
         {
             if (LB || CR)
             {
@@ -645,7 +646,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT62()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && ED == false)
         {
             if (LB || CR)
             {
@@ -662,7 +663,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT63()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && TM == false)
         {
             if (LB || CR)
             {
@@ -679,7 +680,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT7()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && RR == false)
         {
             if (PL || ED || TM)
             {
@@ -696,7 +697,7 @@ public class SkillTree : MonoBehaviour
 
     public void PT72()
     {
-        if (abilityPointsTemp > 0)
+        if (abilityPointsTemp > 0 && LS == false)
         {
             if (PL || ED || TM)
             {

@@ -48,6 +48,11 @@ public class PauseMenu : MonoBehaviour
     {
         inputAction.Enable();
     }
+
+    private void OnDisable()
+    {
+        inputAction.Disable();
+    }
     //---------------------------------------------//
 
     void Start()
@@ -98,6 +103,7 @@ public class PauseMenu : MonoBehaviour
         savedStats.SaveToFile();        //Save to Json file which file was selected before
         Time.timeScale = 1;             //Resume game
         pauseMenu.SetActive(false);     //Take UI away
+        gameIsPaused = false;           //Let other scripts know that the game is no longer paused
     }
     public void LoadGame()              //Load player state
     {
@@ -109,6 +115,7 @@ public class PauseMenu : MonoBehaviour
         SceneManager.LoadScene("MainMenu"); //Exit to main menu
         Time.timeScale = 1;
         pauseMenu.SetActive(false);
+        gameIsPaused = false;
     }
 
     //Functions for selecting files and loading them in
@@ -120,6 +127,7 @@ public class PauseMenu : MonoBehaviour
         theSaveManager.saveSlot3 = false;
 
         Time.timeScale = 1;                 //Resume game
+        gameIsPaused = false;               //The game is no longer paused
         savedFiles.SetActive(false);        //Hide files to be loaded
 
         savedStats.LoadSave(ref save1);     //Load save file one
@@ -132,6 +140,7 @@ public class PauseMenu : MonoBehaviour
         theSaveManager.saveSlot3 = false;
         theSaveManager.saveSlot1 = false;
         Time.timeScale = 1;
+        gameIsPaused = false;
         savedFiles.SetActive(false);
 
         savedStats.LoadSave(ref save2);
@@ -145,6 +154,7 @@ public class PauseMenu : MonoBehaviour
         theSaveManager.saveSlot1 = false;
 
         Time.timeScale = 1;
+        gameIsPaused = false;
         savedFiles.SetActive(false);
 
         savedStats.LoadSave(ref save3);

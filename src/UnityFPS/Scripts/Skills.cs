@@ -83,6 +83,7 @@ public class Skills : MonoBehaviour
     private int chargingPowerStacks = 0;
     private int chargingFireStacks = 0;
     public float chargingCountdown = 6;
+    public float chargingFireCountdown = 6;
     public float chargeGateCooldown = 30;
     public float baseAttackOCountDown = 7;
     public float baseAttackGRCountDown = 8;
@@ -368,14 +369,14 @@ public class Skills : MonoBehaviour
             if(chargingFireStacks >= 100)
             {
                 CFire = true;
-                chargingCountdown -= Time.deltaTime;
+                chargingFireCountdown -= Time.deltaTime;
                 player.CFText.text = (chargingFireStacks + "");
 
-                if(chargingCountdown <= 0)
+                if(chargingFireCountdown <= 0)
                 {
                     CFire = false;
                     chargingFireStacks = 0;
-                    chargingCountdown = baseChargingCountdown;
+                    chargingFireCountdown = baseChargingCountdown;
                 }
 
             }
@@ -579,6 +580,7 @@ public class Skills : MonoBehaviour
         {
             if(inputAction.PlayerControls.PowerActive.triggered && tripMineCooldown <= 0)
             {
+                tripMineList.RemoveAll(mine => mine == null); //mines that went off are gone
                 if(BtM == false)
                 {
                     if(tripMineList.Count < 5)
@@ -630,7 +632,7 @@ public class Skills : MonoBehaviour
     public void GRHealAttack()
     {
         player.currentHealth += (0.10f * player.maxHealth);
-        attackGRCountDown = 5; // Sets attack cooldown
+        attackGRCountDown = baseAttackGRCountDown; // Sets attack cooldown
         AkSoundEngine.PostEvent("Play_HealSound", gameObject);
 
     }
@@ -667,7 +669,7 @@ public class Skills : MonoBehaviour
         float healing = 2f + (0.08f * player.armour) + (0.02f * (player.damage));
         player.currentHealth += healing;
         player.movementSpeed = player.movementSpeed * 1.15f;
-        attackAACountDown = 12; // Sets attack cooldown
+        attackAACountDown = baseAttackAACountDown; // Sets attack cooldown
         AkSoundEngine.PostEvent("Play_HealSound", gameObject);
         Invoke("UndoMovement", 2);
     }
@@ -891,7 +893,7 @@ public class Skills : MonoBehaviour
         if (DM)
         {
             float missingHealth = player.currentHealth * 0.25f;
-            if (aggroedNum > 0 && DMDCalled == false)
+            if (aggroedNum > 0)
             {
                 DMDCalled = true;
                 return missingHealth;

@@ -200,7 +200,7 @@ public class BuffPad : IPurchasable
             case Buff.Buffs.IncreaseHealth:
                 {
                     player.maxHealth += 50;
-                    if (player.currentHealth < player.maxHealth - 50)
+                    if (player.currentHealth >= player.maxHealth - 50)
                         player.currentHealth = player.maxHealth;
 
                     moreHP.enabled = true;
