@@ -111,11 +111,11 @@ public class BossTests
         TestWorld.Seconds(0.55f);
         Assert.Empty(Shots());
         TestWorld.Seconds(0.1f);
-        Assert.Equal(new[] { -2f, -1f, 0f }, Shots());
+        Assert.Equal(new[] { -2f, -1f }, Shots());
         TestWorld.Seconds(0.2f);
-        Assert.Equal(new[] { -2f, -1f, 0f, 0f, 1f, 2f }, Shots());
+        Assert.Equal(new[] { -2f, -1f, 0f, 1f, 2f }, Shots());
         TestWorld.Seconds(0.5f);
-        Assert.Equal(8, Shots().Length);
+        Assert.Equal(7, Shots().Length);
     }
 
     // Job 29: the Hard Drive opens in its start state, a swipe then its saw at the player, then idles; it takes the

@@ -315,6 +315,37 @@ public class EnemyTests
         Assert.True(GameObject.Find("StopTrigger") == null && !spawner.isSpawning);
     }
 
+    // Rule (issue 24, items 2 and 11): the player's shots through a cinematic trigger play nothing; the player walking
+    // in plays it: the camera goes to its shot and comes back to the player, then the spawners start
+    [Fact]
+    public void CinematicTriggerPlaysForThePlayerAndBringsTheCameraBack()
+    {
+        EnemySpawner spawner = null;
+        Player player = Hub(() =>
+        {
+            spawner = Spawner(EnemySpawner.EnemyEnum.ShellNode, EnemySpawner.EnemyTier.TierOne, -20);
+            spawner.isSpawning = false;
+            var trigger = Trigger<SpawnEnemiesTrigger>(At("CinematicTrigger", 0, 5), new Vector3(2, 2, 2));
+            (trigger.isCinematic, trigger.cinematicLength) = (true, 2f);
+            (trigger.targetCameraLoc, trigger.rotTarget) = (At("CameraShot", 30, 0).transform, spawner.transform);
+            trigger.enemySpawner.Add(spawner.gameObject);
+        });
+        Transform camera = GameObject.FindWithTag("PlayerCamera").transform;
+        FireAt(0, 5);
+        TestWorld.Seconds(0.5f);
+        InputAction.Release("Shoot");
+        TestWorld.Seconds(0.5f);
+        Assert.Equal(0f, camera.position.x, 2);
+        Assert.False(spawner.isSpawning);
+        TestWorld.Walk(player, new Vector3(0, 1, 5));
+        TestWorld.Seconds(2f);
+        Assert.True(camera.position.x > 15f);
+        TestWorld.Seconds(1.4f);
+        Assert.InRange(camera.position.x, 0f, 12f);
+        TestWorld.Seconds(0.5f);
+        Assert.True(spawner.isSpawning);
+    }
+
     // Issue 6, item 13: a tank's grenade that meets an Armada ship pushes the player away from the grenade
     [Fact]
     public void TankGrenadeOnArmadaShipPushesThePlayerAway()

@@ -333,6 +333,24 @@ public class SurvivalTests
         Assert.True(Spawned(3) > 0 && Spawned(1) > 2);
     }
 
+    // Rule (issue 24, item 4): on a crate, with no floor tile under his feet, the player keeps the room of the last floor
+    [Fact]
+    public void ACrateUnderThePlayerKeepsHisRoom()
+    {
+        Arena a = Survival(0, a =>
+        {
+            var crate = new GameObject("Crate");
+            crate.transform.position = new Vector3(20, 0.25f, 0);
+            crate.AddComponent<BoxCollider>().size = new Vector3(2, 0.5f, 2);
+        });
+        TestWorld.Walk(a.player, new Vector3(20, 1, 5));
+        TestWorld.Seconds(0.2f);
+        TestWorld.Walk(a.player, new Vector3(20, 1, 0));
+        TestWorld.Seconds(0.5f);
+        Assert.Equal(3, a.spawns.roomLogic.currentRoomID);
+        Assert.Empty(Engine.exceptions);
+    }
+
     // Rule: a door or a pad the player cannot afford keeps shut, takes nothing and gives nothing
     [Fact]
     public void DoorsAndPadsRefuseAPlayerWhoCannotAfford()

@@ -211,6 +211,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) => Engine.coroutines.RemoveAll(c => c.root == routine);
+        public void StopCoroutine(Coroutine routine) => Engine.coroutines.Remove(routine);
         public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 
         public void Invoke(string methodName, float time) => StartCoroutine(Invoked(methodName, time));
@@ -243,6 +244,8 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
+        // The stand-in holds one scene at a time; the objects kept on load go along with it
+        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
         internal bool IsPrefab => transform.root.gameObject.prefab;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool CompareTag(string t) => tag == t;
@@ -491,16 +494,16 @@ namespace UnityEngine
         // Every exception a script threw in a message, coroutine or handler, as Unity's console shows them
         public static readonly List<Exception> exceptions = new List<Exception>();
 
-        // A fresh world: every object of the last one is destroyed, as when the game quits
+        // A fresh world: the scene is unloaded and every object of the last one is destroyed, as when the game quits
         public static void Reset()
         {
+            SceneManagement.SceneManager.Reset();
             foreach (GameObject g in objects.Where(g => g.transform.parent == null).ToList()) Remove(g);
             objects.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
             exceptions.Clear();
             Physics.Reset();
-            SceneManagement.SceneManager.Reset();
             Time.time = Time.deltaTime = fixedTime = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;

@@ -24,6 +24,7 @@ namespace UnityEngine.SceneManagement
     {
         public int buildIndex { get; internal set; }
         public string name { get; internal set; }
+        public bool isLoaded { get; internal set; }
     }
 
     public static class SceneManager
@@ -77,8 +78,9 @@ namespace UnityEngine.SceneManagement
             }
             int index = pending;
             pending = -1;
+            active.isLoaded = false;
             foreach (GameObject g in Engine.objects.Where(g => g.transform.parent == null && !g.keepOnLoad).ToList()) Engine.Remove(g);
-            active = new Scene { buildIndex = index, name = scenes[index] };
+            active = new Scene { buildIndex = index, name = scenes[index], isLoaded = true };
             Engine.Build(() => sceneLoaded?.Invoke(active, LoadSceneMode.Single));
             if (loading != null)
             {

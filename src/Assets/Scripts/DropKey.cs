@@ -19,6 +19,7 @@ public class DropKey : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (!gameObject.scene.isLoaded) return; // the scene is unloaded or the game quits: the enemy was not killed
         Instantiate(Key, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);  //Creates Key
     }
 }

@@ -18,7 +18,7 @@ public class RoomLogic : MonoBehaviour
             RaycastHit hit;
             if (Physics.Raycast(transform.position, Vector3.down, out hit))
             {
-                if (hit.collider != null)
+                if (hit.collider.GetComponent<FloorTile>() != null)
                 {
                     int ID = hit.collider.gameObject.GetComponent<FloorTile>().ThisID;
                     currentRoomID = ID;

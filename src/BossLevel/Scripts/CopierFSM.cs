@@ -102,8 +102,9 @@ public class CopierFSM : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (currentHealth <= 0)
+        if (currentHealth <= 0 && currentState != State.Death)
         {
+            currentState = State.Death;
             StartCoroutine(Death());
         }
 

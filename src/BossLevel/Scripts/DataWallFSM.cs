@@ -141,7 +141,7 @@ public class DataWallFSM : MonoBehaviour
         {
             if(internalGapShotTimer <= 0)
             {
-                float curGap = Random.Range(1, firingPositions.Length-2);
+                float curGap = Random.Range(1, firingPositions.Length-1);
                 for(int i = 0; i < firingPositions.Length; i++)
                 {
                     if(i == curGap-1 || i == curGap || i == curGap+1)
@@ -172,7 +172,7 @@ public class DataWallFSM : MonoBehaviour
             if(internalHalfShotTimer <= 0)
             {
                 
-                for(int i = 0; i <= halfOfFirePos; i++)
+                for(int i = 0; i < halfOfFirePos; i++)
                 {
                     Instantiate(bullet, firingPositions[i].transform.position, firingPositions[i].transform.rotation, gameObject.transform);
                     internalHalfShotTimer = halfShotTimer;

@@ -47,7 +47,7 @@ public class WallBlockScript : MonoBehaviour
         {
             for (int i = 0; i < deathBlock.firewallBalls.Count - deathBlock.nextToRemove + 1; i++)
             {
-                deathBlock.firewallBalls.RemoveAt(i);
+                deathBlock.firewallBalls.Remove(gameObject);
                 Destroy(gameObject);
                 Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.25f, transform.position.z);
                 maxHealth -= bulletDamage;

@@ -43,12 +43,11 @@ public class WallDestroyScript : MonoBehaviour, IDamagable
         // show damage numbers
         Debug.Log("Spawning Text");
         var collider = GetComponent<Collider>();
-        GameObject DamageText = DamageTextGO;
         Vector3 pos = new Vector3(transform.position.x, transform.position.y + collider.bounds.size.y / 3, transform.position.z + 0.3f);
 
-        DamageText.GetComponent<TMPro.TextMeshPro>().text = Mathf.RoundToInt(amount).ToString();
+        GameObject DamageText = Instantiate(DamageTextGO, pos, Quaternion.Euler(90, 0, 0));
 
-        Instantiate(DamageText, pos, Quaternion.Euler(90, 0, 0));
+        DamageText.GetComponent<TMPro.TextMeshPro>().text = Mathf.RoundToInt(amount).ToString();
 
 
         maxHealth -= amount;

@@ -21,7 +21,7 @@ public class EndLevelAfterDestroy : MonoBehaviour
         internalCheckTimer -= Time.deltaTime;
         if (internalCheckTimer <= 0)
         {
-            for (int i = 0; i < enemies.Count; i++)
+            for (int i = enemies.Count - 1; i >= 0; i--)
             {
                 if (enemies[i] == null)
                 {

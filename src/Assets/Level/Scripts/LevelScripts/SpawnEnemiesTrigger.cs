@@ -37,11 +37,11 @@ public class SpawnEnemiesTrigger : MonoBehaviour, I_Interactable
 
     public void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer == 10 && isDelay || isCinematic)
+        if (other.gameObject.layer == 10 && (isDelay || isCinematic))
         {
             StartCoroutine(isCinematic ? SpawnCinematic() : SpawnDelay());
         }
-        else
+        else if (other.gameObject.layer == 10)
         {
             EnableSpawners();
         }
@@ -82,7 +82,7 @@ public class SpawnEnemiesTrigger : MonoBehaviour, I_Interactable
                 GameEvents.current.TriggerAnimation();
             }
             GameEvents.current.CinematicEventBool(true);
-            StartCoroutine(LerpMainCameraLookAt(targetCameraLoc, rotTarget, 0.01f));
+            Coroutine lookAtTarget = StartCoroutine(LerpMainCameraLookAt(targetCameraLoc, rotTarget, 0.01f));
             
             
             //Call Wait
@@ -90,7 +90,7 @@ public class SpawnEnemiesTrigger : MonoBehaviour, I_Interactable
             yield return new WaitForSeconds(cinematicLength);
 
             StartCoroutine(LerpMainCameraLookAt(mainCamera.GetComponent<PlayerCamera>().GetStartingPos(), player.transform, 0.01f));
-            StopCoroutine(LerpMainCamera(targetCameraLoc, rotTarget, 0.01f));
+            StopCoroutine(lookAtTarget);
 
             yield return new WaitForSeconds(1.5f);
 

@@ -68,14 +68,20 @@ public class TrophyRoomTrigger : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        inTrophy = true;
-        trophyText.SetActive(true);
+        if (other.CompareTag("Player"))
+        {
+            inTrophy = true;
+            trophyText.SetActive(true);
+        }
     }
 
     private void OnTriggerExit(Collider other)
     {
-        inTrophy = false;
-        trophyText.SetActive(false);
+        if (other.CompareTag("Player"))
+        {
+            inTrophy = false;
+            trophyText.SetActive(false);
+        }
     }
 
     public void GoBack()

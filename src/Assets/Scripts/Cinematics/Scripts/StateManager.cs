@@ -24,6 +24,7 @@ public class StateManager : MonoBehaviour
     public void ForceReset()
     {
         StopAllCoroutines();
+        isActive = false;
         SOBoxData.SetState(MysteryBoxData.States.Idle);
     }
 

@@ -21,7 +21,8 @@ public class CooldownPortal : Portal
     IEnumerator TeleportBuffer(float delay, GameObject obj)
     {
         yield return new WaitForSeconds(delay);
-        Teleport(obj);
+        if (portalEnabled)
+            Teleport(obj);
         StopCoroutine(TeleportBuffer(delay, obj));
         yield return null;
     }
