@@ -13,6 +13,9 @@ public class MineDropperBoom : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        playerScript.ApplyDamage(damage);
+        if (other.gameObject.CompareTag("Player"))
+        {
+            playerScript.ApplyDamage(damage);
+        }
     }
 }

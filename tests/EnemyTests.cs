@@ -137,6 +137,30 @@ public class EnemyTests
         Assert.Equal(5, AkSoundEngine.postedEvents.Count(e => e == "Play_EnemyBullet"));
     }
 
+    // Issue 25, find 8: the player steps on a dropped mine beside a node; its blast hurts him once, whatever else it
+    // reaches
+    [Fact]
+    public void MineBlastHurtsThePlayerOnce()
+    {
+        Player player = Hub(() =>
+        {
+            GameObject mine = At("Mine", 0, 3);
+            mine.AddComponent<Rigidbody>().useGravity = false;
+            mine.AddComponent<SphereCollider>().isTrigger = true;
+            GameObject blast = GameScenes.Child(mine, "Blast");
+            blast.AddComponent<SphereCollider>().radius = 3f;
+            blast.GetComponent<SphereCollider>().isTrigger = true;
+            blast.AddComponent<MineDropperBoom>().damage = 20f;
+            blast.SetActive(false);
+            mine.AddComponent<MineDropperShoot>().ExplosionCollider = blast;
+            Node(BaseMobScript.EnemyEnum.ShellNode, 2, 4, 100f);
+        });
+        TestWorld.Walk(player, new Vector3(0, 1, 3));
+        TestWorld.Seconds(0.5f);
+        Assert.Null(GameObject.Find("Mine"));
+        Assert.Equal(player.maxHealth - player.ArmourReduction(20f), player.currentHealth, 3);
+    }
+
     // Job 19: the player shoots a splitting node (tier two) down: damage number, kill counters in slot 1's file, a
     // drop, four split nodes after him; the aggro it held on the player goes (issue 6, item 16: exactly once)
     [Fact]
@@ -203,6 +227,37 @@ public class EnemyTests
         TestWorld.Seconds(1f);
         Assert.Equal(1000f - damage / 2f, mob.currentHealth, 3);
         Assert.Equal((damage / 2f).ToString("f0"), mob.textmesh.text);
+    }
+
+    // Issue 25, find 3: a tier-three pathing leech (and a node leech behind it) shot down leave their death bullets,
+    // which outlive them
+    [Fact]
+    public void ShotTierThreeLeechesLeaveTheirDeathBullets()
+    {
+        Hub(() =>
+        {
+            GameObject bullet = Engine.Prefab("DeathBullet");
+            bullet.AddComponent<SphereCollider>().isTrigger = true;
+            bullet.AddComponent<LeechShoot>();
+            GameObject go = At("PathingLeech", 0, 5);
+            go.AddComponent<NavMeshAgent>();
+            go.AddComponent<SphereCollider>().isTrigger = true;
+            PathingMobScript mob = go.AddComponent<PathingMobScript>();
+            go.AddComponent<PathingMobDeath>();
+            (mob.enemyType, mob.leechTierThree, mob.immobile, mob.maxHealth) = (PathingMobScript.EnemyEnum.Leech, true, true, 10f);
+            (mob.deathBullet, mob.numberOfDeathBullets, mob.coneOffset) = (bullet, 3, 30f);
+            mob.movePoints = new[] { At("A", 0, 9) };
+            mob.bulletSpawnPointOne = GameScenes.Child(go, "Muzzle");
+            GameScenes.Blanks(mob);
+            BaseMobScript leech = Node(BaseMobScript.EnemyEnum.Leech, 0, 8, 10f);
+            (leech.leechTierThree, leech.deathBullet, leech.numberOfDeathBullets, leech.coneOffset) = (true, bullet, 3, 30f);
+        });
+        FireAt(0, 8);
+        TestWorld.Seconds(2f);
+        InputAction.Release("Shoot");
+        Assert.Null(GameObject.Find("PathingLeech"));
+        Assert.Null(GameObject.Find("Leech"));
+        Assert.Equal(6, Count("DeathBullet(Clone)"));
     }
 
     // Issue 6, item 2: in survival, the nuke the player picks up and fires reaches the nodes (NukePickup), which go
@@ -284,6 +339,21 @@ public class EnemyTests
         TestWorld.Seconds(4f);
         Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { "E2", "E3", "E10", "E13" }.Select(n => Count(n + "(Clone)")));
         Assert.All(spawners, s => Assert.True(s == null));
+    }
+
+    // Issue 25, find 6: a spawner with an aggro range stops while the player is out of it and spawns again when he
+    // comes back
+    [Fact]
+    public void SpawnerAggroRangeStopsAndRestartsTheSpawner()
+    {
+        Player player = Hub(() => Trigger<SpawnerAggroRange>(GameScenes.Child(Spawner(EnemySpawner.EnemyEnum.ShellNode, EnemySpawner.EnemyTier.TierOne, 0).gameObject, "AggroRange"), new Vector3(20, 4, 20)));
+        TestWorld.Walk(player, new Vector3(0, 1, -10));
+        int spawned = Count("E0(Clone)");
+        TestWorld.Seconds(3f);
+        Assert.Equal(spawned, Count("E0(Clone)"));
+        TestWorld.Walk(player, new Vector3(0, 1, 5));
+        TestWorld.Seconds(3f);
+        Assert.True(Count("E0(Clone)") > spawned);
     }
 
     // Rule (issue 6, item 5): a delay-only trigger starts its spawners, shows its hidden nodes and plays its animation
@@ -376,6 +446,23 @@ public class EnemyTests
         Assert.True(flames.activeSelf && gas.enabled && gas.GetComponent<MeshRenderer>().enabled);
         Assert.Contains("Play_FireWallSound", AkSoundEngine.postedEvents);
         Assert.Equal(player.maxHealth - 2 * hit, player.currentHealth, 3);
+    }
+
+    // Issue 25, find 9: a gas leech's cloud hurts the player who walks in once, then by the second while he stays
+    [Fact]
+    public void GasLeechCloudHurtsBySeconds()
+    {
+        Player player = Hub(() =>
+        {
+            var leech = At("GasLeech", 0, 5).AddComponent<GasLeech>();
+            leech.gasTimer = 10f;
+            GameObject cloud = GameScenes.Child(leech.gameObject, "Gas");
+            cloud.AddComponent<MeshRenderer>();
+            Trigger<GasLeechDamage>(cloud, new Vector3(2, 2, 2)).leechDamage = 10f;
+        });
+        TestWorld.Walk(player, new Vector3(0, 1, 5));
+        TestWorld.Seconds(1f);
+        Assert.InRange(player.maxHealth - player.currentHealth, player.ArmourReduction(20f), player.ArmourReduction(21f));
     }
 
     // Job 22: the player shoots a breakable wall down (its tiles appear) and blows up a generator

@@ -12,6 +12,7 @@ public class PathingMobDeath : MonoBehaviour
 
     //bools
     bool inBurner = false;
+    bool capsuleBtM = false; //BtM as it was when the node entered the time capsule, so leaving undoes that slow
 
     //floats
     float burnerTimer = 0.1f;
@@ -278,6 +279,7 @@ public class PathingMobDeath : MonoBehaviour
 
         if (other.gameObject.CompareTag("TimeCapsule"))
         {
+            capsuleBtM = skillsScript.BtM;
             if (!skillsScript.BtM)
             {
                 baseScript.moveSpeed = baseScript.moveSpeed * 0.5f;
@@ -306,11 +308,11 @@ public class PathingMobDeath : MonoBehaviour
 
         if (other.gameObject.CompareTag("TimeCapsule"))
         {
-            if (!skillsScript.BtM)
+            if (!capsuleBtM)
             {
                 baseScript.moveSpeed = baseScript.moveSpeed * 2;
             }
-            else if (skillsScript.BtM)
+            else if (capsuleBtM)
             {
                 baseScript.moveSpeed = baseScript.moveSpeed * 4;
             }

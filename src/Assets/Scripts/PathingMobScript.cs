@@ -325,7 +325,7 @@ public class PathingMobScript : MonoBehaviour
 
             for (int i = 0; i < numberOfDeathBullets; i++)
             {
-                GameObject clone1 = Instantiate(deathBullet, bulletSpawnPointOne.transform.position, bulletAngle, gameObject.transform);
+                GameObject clone1 = Instantiate(deathBullet, bulletSpawnPointOne.transform.position, bulletAngle);
                 offset = offset + ((180 - (coneOffset * 2)) / (numberOfDeathBullets - 1));
                 bulletAngle = Quaternion.Euler(0, offset, 0);
             }

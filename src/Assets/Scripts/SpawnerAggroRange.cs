@@ -13,9 +13,9 @@ public class SpawnerAggroRange : MonoBehaviour
     {
         if(other.CompareTag("Player"))
         {
-            if(!parentObj.activeInHierarchy)
+            if(!parentObj.GetComponent<EnemySpawner>().enabled)
             {
-                parentObj.SetActive(true);
+                parentObj.GetComponent<EnemySpawner>().enabled = true;
             }
         }
     }
@@ -24,9 +24,9 @@ public class SpawnerAggroRange : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            if (parentObj.activeInHierarchy)
+            if (parentObj.GetComponent<EnemySpawner>().enabled)
             {
-                parentObj.SetActive(false);
+                parentObj.GetComponent<EnemySpawner>().enabled = false; //the spawner's script, not its object, which holds this trigger
             }
         }
     }

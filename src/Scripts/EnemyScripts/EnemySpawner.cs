@@ -191,6 +191,7 @@ public class EnemySpawner : MonoBehaviour
 
     private void Death()
     {
+        GameEvents.current.OnCancelAllSpawning -= StopSpawn;
         Destroy(this.gameObject);
     }
 
@@ -220,6 +221,7 @@ public class EnemySpawner : MonoBehaviour
                 }
                 else
                 {
+                    GameEvents.current.OnCancelAllSpawning -= StopSpawn;
                     Destroy(this.gameObject);
                 }
             }

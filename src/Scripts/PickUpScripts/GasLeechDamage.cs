@@ -22,7 +22,7 @@ public class GasLeechDamage : MonoBehaviour
         {
             Debug.Log("Taking Dmg");
             gasLeech.damageTimer -= Time.deltaTime;
-            thePlayer.ApplyDamage(leechDamage);
+            thePlayer.ApplyDamage(leechDamage * Time.deltaTime);
         }
         if (gasLeech.damageTimer <= 0)
         {

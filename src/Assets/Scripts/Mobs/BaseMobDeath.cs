@@ -13,6 +13,7 @@ public class BaseMobDeath : MonoBehaviour
     private SonicRifts riftScript;
 
 	private bool inBurner;
+	private bool capsuleBtM; //BtM as it was when the node entered the time capsule, so leaving undoes that slow
     private float burnerTimer = 0.1f;
 
     
@@ -318,6 +319,7 @@ public class BaseMobDeath : MonoBehaviour
 
 	if(other.gameObject.CompareTag("TimeCapsule"))
 	{
+		capsuleBtM = skillsScript.BtM;
 		if(!skillsScript.BtM)
 		{
 		// set movespeed to half
@@ -348,11 +350,11 @@ public class BaseMobDeath : MonoBehaviour
 
 		if(other.gameObject.CompareTag("TimeCapsule"))
 		{
-			if(!skillsScript.BtM)
+			if(!capsuleBtM)
 			{
 			baseScript.moveSpeed = baseScript.moveSpeed * 2f;
 			}
-			else if (skillsScript.BtM)
+			else if (capsuleBtM)
 			{
 				baseScript.moveSpeed = baseScript.moveSpeed * 4f;
 			}

@@ -292,6 +292,7 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 
         GameEvents.current.OnKillAllEnemies -= DemoDeath;
         GameEvents.current.OnNukePickup -= OnNukePickup;
+        GameEvents.current.OnReloadScene -= OnReset;
 
         stats.AddKillToFile();
 
@@ -372,7 +373,7 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 
             for(int i=0; i<numberOfDeathBullets; i++)
             {
-                Instantiate(deathBullet, bulletSpawnPointOne.transform.position, bulletRotation, gameObject.transform);
+                Instantiate(deathBullet, bulletSpawnPointOne.transform.position, bulletRotation);
                 currentRotation += ((180f - (coneOffset*2))/(numberOfDeathBullets-1));
                 bulletRotation = Quaternion.Euler(0f, currentRotation, 0f);
             }
@@ -478,8 +479,8 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 			Collider objCollider = GetComponent<Collider>();
 			GameObject currentTextPrefab = DamageTextGO;
 			Vector3 currentTextPos = new Vector3(transform.position.x, transform.position.y + (objCollider.bounds.size.y / 3), transform.position.z + 0.3f);
-			currentTextPrefab.GetComponent<TextMeshPro>().text = Mathf.RoundToInt(damage).ToString();;
-			Instantiate(currentTextPrefab, currentTextPos, Quaternion.Euler(90, 0, 0));
+			GameObject currentText = Instantiate(currentTextPrefab, currentTextPos, Quaternion.Euler(90, 0, 0));
+			currentText.GetComponent<TextMeshPro>().text = Mathf.RoundToInt(damage).ToString();
 			
 			currentHealth -= damage;
 		}
@@ -491,11 +492,11 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 
         float damageToRemove = ArmourReduction(damage);
 
-        Instantiate(DamageTextGO, spawnpoint, Quaternion.Euler(90, 0, 0));
+        GameObject damageText = Instantiate(DamageTextGO, spawnpoint, Quaternion.Euler(90, 0, 0));
         
         yield return new WaitForEndOfFrame();
 
-		DamageTextGO.GetComponent<TextMeshPro>().SetText(damage.ToString("f0"));
+		damageText.GetComponent<TextMeshPro>().SetText(damage.ToString("f0"));
 
         currentHealth -= damageToRemove;
 
@@ -535,6 +536,7 @@ public class BaseMobScript : MonoBehaviour, IDamagable
     private void OnNukePickup()
     {
         GameEvents.current.OnNukePickup -= OnNukePickup;
+        GameEvents.current.OnReloadScene -= OnReset;
         Destroy(gameObject);
     }
 

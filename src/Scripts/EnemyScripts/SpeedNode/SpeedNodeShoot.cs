@@ -36,13 +36,13 @@ public class SpeedNodeShoot : MonoBehaviour
             Instantiate(sparks, gameObject.transform.position, gameObject.transform.rotation);
             Destroy(gameObject);
         }
-        if (other.gameObject.CompareTag("Armada"))
+        else if (other.gameObject.CompareTag("Armada"))
         {
             other.GetComponent<ArmadaShip>().ApplyDamage(bulletDamage);
             Instantiate(sparks, gameObject.transform.position, gameObject.transform.rotation);
             Destroy(gameObject);
         }
-        if (other.gameObject.CompareTag("Afterburner"))
+        else if (other.gameObject.CompareTag("Afterburner"))
         {
             return;
         }
