@@ -199,7 +199,7 @@ public class SkillTree : MonoBehaviour
             GR = true;
             ButtonOff();
             currentStats.GR = playerSkills.GR = GR;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -210,7 +210,7 @@ public class SkillTree : MonoBehaviour
             HS = true;
             ButtonOff();
             currentStats.HS = playerSkills.HS = HS;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -221,7 +221,7 @@ public class SkillTree : MonoBehaviour
             AA = true;
             ButtonOff();
             currentStats.AA = playerSkills.AA = AA;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -234,7 +234,7 @@ public class SkillTree : MonoBehaviour
                 AU = true;
                 ButtonOff();
                 currentStats.AU = playerSkills.AU = AU;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -248,7 +248,7 @@ public class SkillTree : MonoBehaviour
                 HD = true;
                 ButtonOff();
                 currentStats.HD = playerSkills.HD = HD;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -262,7 +262,7 @@ public class SkillTree : MonoBehaviour
                 FoB = true;
                 ButtonOff();
                 currentStats.FoB = playerSkills.FoB = FoB;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -276,7 +276,7 @@ public class SkillTree : MonoBehaviour
                 A = true;
                 ButtonOff();
                 currentStats.A = playerSkills.A = A;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -288,7 +288,7 @@ public class SkillTree : MonoBehaviour
             VS = true;
             ButtonOff();
             currentStats.VS = playerSkills.VS = VS;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -299,7 +299,7 @@ public class SkillTree : MonoBehaviour
             BF = true;
             ButtonOff();
             currentStats.BF = playerSkills.BF = BF;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -312,7 +312,7 @@ public class SkillTree : MonoBehaviour
                 HM = true;
                 ButtonOff();
                 currentStats.HM = playerSkills.HM = HM;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -326,7 +326,7 @@ public class SkillTree : MonoBehaviour
                 PS = true;
                 ButtonOff();
                 currentStats.PS = playerSkills.PS = PS;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -340,7 +340,7 @@ public class SkillTree : MonoBehaviour
                 SR = true;
                 ButtonOff();
                 currentStats.SR = playerSkills.SR = SR;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -354,7 +354,7 @@ public class SkillTree : MonoBehaviour
                 DM = true;
                 ButtonOff();
                 currentStats.DM = playerSkills.DM = DM;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -366,7 +366,7 @@ public class SkillTree : MonoBehaviour
             O = true;
             ButtonOff();
             currentStats.O = playerSkills.O = O;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -377,7 +377,7 @@ public class SkillTree : MonoBehaviour
             RF = true;
             ButtonOff();
             currentStats.RF = playerSkills.RF = RF;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -390,7 +390,7 @@ public class SkillTree : MonoBehaviour
                 LC = true;
                 ButtonOff();
                 currentStats.LC = playerSkills.LC = LC;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -402,7 +402,7 @@ public class SkillTree : MonoBehaviour
             C = true;
             ButtonOff();
             currentStats.C = playerSkills.C = C;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -413,7 +413,7 @@ public class SkillTree : MonoBehaviour
             Co = true;
             ButtonOff();
             currentStats.Co = playerSkills.Co = Co;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -426,7 +426,7 @@ public class SkillTree : MonoBehaviour
                 WD = true;
                 ButtonOff();
                 currentStats.WD = playerSkills.WD = WD;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -441,7 +441,7 @@ public class SkillTree : MonoBehaviour
                 TC = true;
                 ButtonOff();
                 currentStats.TC = playerSkills.TC = TC;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -455,7 +455,7 @@ public class SkillTree : MonoBehaviour
                 CG = true;
                 ButtonOff();
                 currentStats.CG = playerSkills.CG = CG;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -467,7 +467,7 @@ public class SkillTree : MonoBehaviour
             FF = true;
             ButtonOff();
             currentStats.FF = playerSkills.FF = FF;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -478,7 +478,7 @@ public class SkillTree : MonoBehaviour
             TF = true;
             ButtonOff();
             currentStats.TF = playerSkills.TF = TF;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -491,7 +491,7 @@ public class SkillTree : MonoBehaviour
                 CP = true;
                 ButtonOff();
                 currentStats.CP = playerSkills.CP = CP;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -505,7 +505,7 @@ public class SkillTree : MonoBehaviour
                 CF = true;
                 ButtonOff();
                 currentStats.CF = playerSkills.CF = CF;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -519,7 +519,7 @@ public class SkillTree : MonoBehaviour
                 BtM = true;
                 ButtonOff();
                 currentStats.BtM = playerSkills.BtM = BtM;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -531,7 +531,7 @@ public class SkillTree : MonoBehaviour
             PUtV = true;
             ButtonOff();
             currentStats.PUtV = playerSkills.PUtV = PUtV;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -542,7 +542,7 @@ public class SkillTree : MonoBehaviour
             Ab = true;
             ButtonOff();
             currentStats.Ab = playerSkills.Ab = Ab;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -553,7 +553,7 @@ public class SkillTree : MonoBehaviour
             TB = true;
             ButtonOff();
             currentStats.TB = playerSkills.TB = TB;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -568,7 +568,7 @@ public class SkillTree : MonoBehaviour
                     Cr = true;
                     ButtonOff();
                     currentStats.Cr = playerSkills.Cr = Cr;
-                    JsonStats.SaveItemInfo(ref (currentStats));
+                    JsonStats.SaveItemInfo(ref currentStats);
                 }
             }
         }
@@ -585,7 +585,7 @@ public class SkillTree : MonoBehaviour
                     LotD = true;
                     ButtonOff();
                     currentStats.LotD = playerSkills.LotD = LotD;
-                    JsonStats.SaveItemInfo(ref (currentStats));
+                    JsonStats.SaveItemInfo(ref currentStats);
                 }
             }
         }
@@ -600,7 +600,7 @@ public class SkillTree : MonoBehaviour
                 DB = true;
                 ButtonOff();
                 currentStats.DB = playerSkills.DB = DB;
-                JsonStats.SaveItemInfo(ref (currentStats));
+                JsonStats.SaveItemInfo(ref currentStats);
             }
         }
     }
@@ -612,7 +612,7 @@ public class SkillTree : MonoBehaviour
             CR = true;
             ButtonOff();
             currentStats.CR = playerSkills.CR = CR;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -623,7 +623,7 @@ public class SkillTree : MonoBehaviour
             LB = true;
             ButtonOff();
             currentStats.LB = playerSkills.LB = LB;
-            JsonStats.SaveItemInfo(ref (currentStats));
+            JsonStats.SaveItemInfo(ref currentStats);
         }
     }
 
@@ -638,7 +638,7 @@ public class SkillTree : MonoBehaviour
                     PL = true;
                     ButtonOff();
                     currentStats.PL = playerSkills.PL = PL;
-                    JsonStats.SaveItemInfo(ref (currentStats));
+                    JsonStats.SaveItemInfo(ref currentStats);
                 }
             }
         }
@@ -655,7 +655,7 @@ public class SkillTree : MonoBehaviour
                     ED = true;
                     ButtonOff();
                     currentStats.ED = playerSkills.ED = ED;
-                    JsonStats.SaveItemInfo(ref (currentStats));
+                    JsonStats.SaveItemInfo(ref currentStats);
                 }
             }
         }
@@ -672,7 +672,7 @@ public class SkillTree : MonoBehaviour
                     TM = true;
                     ButtonOff();
                     currentStats.TM = playerSkills.TM = TM;
-                    JsonStats.SaveItemInfo(ref (currentStats));
+                    JsonStats.SaveItemInfo(ref currentStats);
                 }
             }
         }
@@ -689,7 +689,7 @@ public class SkillTree : MonoBehaviour
                     RR = true;
                     ButtonOff();
                     currentStats.RR = playerSkills.RR = RR;
-                    JsonStats.SaveItemInfo(ref (currentStats));
+                    JsonStats.SaveItemInfo(ref currentStats);
                 }
             }
         }
@@ -706,7 +706,7 @@ public class SkillTree : MonoBehaviour
                     LS = true;
                     ButtonOff();
                     currentStats.LS = playerSkills.LS = LS;
-                    JsonStats.SaveItemInfo(ref (currentStats));
+                    JsonStats.SaveItemInfo(ref currentStats);
                 }
             }
         }
