@@ -20,8 +20,7 @@ public class RoomLogic : MonoBehaviour
             {
                 if (hit.collider.GetComponent<FloorTile>() != null)
                 {
-                    int ID = hit.collider.gameObject.GetComponent<FloorTile>().ThisID;
-                    currentRoomID = ID;
+                    currentRoomID = hit.collider.gameObject.GetComponent<FloorTile>().ThisID;
                     Debug.Log("in room: " + currentRoomID);
                 }
                 else Debug.LogError("Not getting a floor tag");
