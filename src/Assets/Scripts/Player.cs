@@ -712,10 +712,10 @@ public class Player : MonoBehaviour
             else
             {
                 Ray cameraRay = PlayerCam.ScreenPointToRay(lookPosition1);
-                Plane playerPlayerPlane = new Plane(Vector3.up, Vector3.zero);
+                Plane groundPlane = new Plane(Vector3.up, Vector3.zero);
                 float rayDistance;
 
-                if (playerPlayerPlane.Raycast(cameraRay, out rayDistance))
+                if (groundPlane.Raycast(cameraRay, out rayDistance))
                 {
                     Vector3 target = cameraRay.GetPoint(rayDistance);
 
