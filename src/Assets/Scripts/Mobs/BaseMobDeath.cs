@@ -22,9 +22,9 @@ public class BaseMobDeath : MonoBehaviour
     void Start()
     {
         baseScript = GetComponentInParent<BaseMobScript>();
-        GameObject cursorObject = GameObject.FindGameObjectWithTag("Player");
-        playerScript = cursorObject.GetComponent<Player>();
-        skillsScript = cursorObject.GetComponent<Skills>();
+        GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
+        playerScript = playerObject.GetComponent<Player>();
+        skillsScript = playerObject.GetComponent<Skills>();
     }
 
 
