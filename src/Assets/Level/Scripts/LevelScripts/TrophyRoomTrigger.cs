@@ -21,7 +21,7 @@ public class TrophyRoomTrigger : MonoBehaviour
 
     GameObject thePlayer;
     SaveGame theSaveManager;
-    JsonStatsManager saveGame;
+    JsonStatsManager jsonStats;
 
     PlayerInputActions playerInput;
     bool inTrophy;
@@ -38,7 +38,7 @@ public class TrophyRoomTrigger : MonoBehaviour
         inTrophy = false;
         thePlayer = GameObject.FindGameObjectWithTag("Player");
         theSaveManager = FindObjectOfType<SaveGame>();
-        saveGame = FindObjectOfType<JsonStatsManager>();
+        jsonStats = FindObjectOfType<JsonStatsManager>();
         
     }
 
@@ -96,15 +96,15 @@ public class TrophyRoomTrigger : MonoBehaviour
     {
         if (theSaveManager.saveSlot1)
         {
-            UseFile(saveGame.saveSlot1);
+            UseFile(jsonStats.saveSlot1);
         }
         if(theSaveManager.saveSlot2)
         {
-            UseFile(saveGame.saveSlot2);
+            UseFile(jsonStats.saveSlot2);
         }
         if(theSaveManager.saveSlot3)
         {
-            UseFile(saveGame.saveSlot3);
+            UseFile(jsonStats.saveSlot3);
         }
     }
 
