@@ -117,16 +117,14 @@ public class HealthUpdate : MonoBehaviour
             if (healthBar.Count > numOfSections)
             {
                 int last = healthBar.Count - 1;
-                Image section = healthBar[last];
-                storage.Add(section);
+                storage.Add(healthBar[last]);
                 healthBar[healthBar.Count - 1].fillAmount = 0;
                 healthBar.RemoveAt(healthBar.Count - 1);
             }
             if (healthBar.Count < numOfSections)
             {
                 int last = storage.Count - 1;
-                Image section = storage[last];
-                healthBar.Add(section);
+                healthBar.Add(storage[last]);
                 healthBar[healthBar.Count - 1].fillAmount = 1;
                 storage.RemoveAt(storage.Count - 1);
             }
@@ -198,16 +196,14 @@ public class HealthUpdate : MonoBehaviour
             if (shieldBar.Count > numOfSectionsShield)
             {
                 int last = shieldBar.Count - 1;
-                Image section = shieldBar[last];
-                storageShield.Add(section);
+                storageShield.Add(shieldBar[last]);
                 shieldBar[shieldBar.Count - 1].fillAmount = 0;
                 shieldBar.RemoveAt(shieldBar.Count - 1);
             }
             if (shieldBar.Count < numOfSectionsShield)
             {
                 int last = storageShield.Count - 1;
-                Image section = storageShield[last];
-                shieldBar.Add(section);
+                shieldBar.Add(storageShield[last]);
                 shieldBar[shieldBar.Count - 1].fillAmount = 1;
                 storageShield.RemoveAt(storageShield.Count - 1);
             }
