@@ -86,7 +86,7 @@ public class OpenGarage : MonoBehaviour
     {
         for(int i = 0; i < skinScript.theLights.Length; i++)
         {
-            skinScript.theLights[i].color = new Color32((byte)255, (byte)0, (byte)0, (byte)255);
+            skinScript.theLights[i].color = new Color32(255, 0, 0, 255);
         }
         playerRend.material = skinScript.playerSkins[0]; //Change player skin of prefab
         garageUI.SetActive(false);  //bring back HUD
@@ -101,7 +101,7 @@ public class OpenGarage : MonoBehaviour
     {
         for (int i = 0; i < skinScript.theLights.Length; i++)
         {
-            skinScript.theLights[i].color = new Color32((byte)0, (byte)0, (byte)255, (byte)255);
+            skinScript.theLights[i].color = new Color32(0, 0, 255, 255);
         }
         playerRend.material = skinScript.playerSkins[1]; //Change player skin
         garageUI.SetActive(false);  //bring back HUD
