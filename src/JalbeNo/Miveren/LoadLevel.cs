@@ -125,7 +125,7 @@ public class LoadLevel : MonoBehaviour      //Class for loading levels/scenes
     [TextArea] public string ClassNotes = "For a loading screen call the Async method with the desired build index. Reference this class and call LoadLevelAsync function when player clicks the button. See the mode selection canvas Survival button OnClick() field.";    //Notes about class for other developers
 
 
-    IEnumerator LoadAsynchronously(int y)           //Function for loading screen
+    IEnumerator LoadAsynchronously(int sceneIndex)  //Function for loading screen
     {
         loadingScreen.SetActive(true);              //Activate loading screen
 
