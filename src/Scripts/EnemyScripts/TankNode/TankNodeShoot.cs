@@ -48,11 +48,11 @@ public class TankNodeShoot : MonoBehaviour
         }
         else if (other.gameObject.CompareTag("Armada"))
         {
-            ArmadaShip playerScript1 = other.GetComponent<ArmadaShip>();
+            ArmadaShip armadaScript = other.GetComponent<ArmadaShip>();
             Vector3 dir = other.transform.position - transform.position;
             dir.Normalize();
             playerRB.AddForce(dir * grenadeForce);
-            playerScript1.ApplyDamage(grenadeDamage);
+            armadaScript.ApplyDamage(grenadeDamage);
             Destroy(gameObject);
         }
         else
