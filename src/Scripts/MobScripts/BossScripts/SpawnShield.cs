@@ -7,9 +7,9 @@ public class SpawnShield : MonoBehaviour
 
     Rigidbody rb;
 
-    float xPos = 1;
-    float yPos = 0.3f;
-    float zPos = 0.1f;
+    float xScale = 1;
+    float yScale = 0.3f;
+    float zScale = 0.1f;
     float yDegree = 180;
 
     // Start is called before the first frame update
@@ -31,7 +31,7 @@ public class SpawnShield : MonoBehaviour
         if (other.gameObject.tag == "Tier1") {
 
             other.gameObject.transform.parent = gameObject.transform;
-            other.gameObject.transform.localScale = new Vector3(xPos, 1f / yPos, 1f / zPos);//compensates for the shield parent natural scale
+            other.gameObject.transform.localScale = new Vector3(xScale, 1f / yScale, 1f / zScale);//compensates for the shield parent natural scale
             other.gameObject.GetComponent<BaseMobScript>().moveSpeed = 0;//just so they arent set off on their own
 
             other.gameObject.GetComponent<BoxCollider>().isTrigger = true;//SPECIFICALLY changes the mobs box collider to trigger, not all box colliders
