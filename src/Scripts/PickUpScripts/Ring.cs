@@ -20,8 +20,7 @@ public class Ring : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            Vector3 speed = playerRigidBody.velocity.normalized;
-            playerRigidBody.AddForce(speed * ringForce, ForceMode.Impulse);
+            playerRigidBody.AddForce(playerRigidBody.velocity.normalized * ringForce, ForceMode.Impulse);
         }
     }
 }
