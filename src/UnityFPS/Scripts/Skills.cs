@@ -172,8 +172,6 @@ public class Skills : MonoBehaviour
 
     private bool DMACalled = false;
 
-    private bool DMDCalled = false;
-
     private float powerSurgePercentage = 0.5f;
 
     private float phaserLaserCastTime = 0.6f;
@@ -895,13 +893,7 @@ public class Skills : MonoBehaviour
             float missingHealth = player.currentHealth * 0.25f;
             if (aggroedNum > 0)
             {
-                DMDCalled = true;
                 return missingHealth;
-            }
-            else if (DMDCalled == true && aggroedNum <= 0)
-            {
-                DMDCalled = false;
-                return 0;
             }
             return 0;
         }
