@@ -221,8 +221,7 @@ public class EnemySpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameEvents.current.OnCancelAllSpawning -= StopSpawn;
-                    Destroy(this.gameObject);
+                    Death();
                 }
             }
             internalSpawnParticleLifetime = spawnParticleLifetime;
