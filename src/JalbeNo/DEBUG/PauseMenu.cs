@@ -101,9 +101,7 @@ public class PauseMenu : MonoBehaviour
     public void SaveGame()              //Save player state
     {
         savedStats.SaveToFile();        //Save to Json file which file was selected before
-        Time.timeScale = 1;             //Resume game
-        pauseMenu.SetActive(false);     //Take UI away
-        gameIsPaused = false;           //Let other scripts know that the game is no longer paused
+        ResumeGame();                   //Resume game and take UI away
     }
     public void LoadGame()              //Load player state
     {
@@ -113,9 +111,7 @@ public class PauseMenu : MonoBehaviour
     public void ExitGame()              //Exit to main menu
     {
         SceneManager.LoadScene("MainMenu"); //Exit to main menu
-        Time.timeScale = 1;
-        pauseMenu.SetActive(false);
-        gameIsPaused = false;
+        ResumeGame();
     }
 
     //Functions for selecting files and loading them in
