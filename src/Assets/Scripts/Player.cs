@@ -925,9 +925,9 @@ public class Player : MonoBehaviour
 
     public float ArmourReduction(float damage)
     {
-        float x = armour / (armour + 75.0f);
-        float y = damage * x;
-        damage -= y;
+        float percentReduction = armour / (armour + 75.0f);
+        float damageRemoved = damage * percentReduction;
+        damage -= damageRemoved;
 
         return damage;
     }
