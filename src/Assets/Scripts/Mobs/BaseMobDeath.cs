@@ -363,8 +363,7 @@ public class BaseMobDeath : MonoBehaviour
 
     IEnumerator TripMineDmg()
     {
-        float damage = playerScript.damage * 2f + 40f;
-        float temp = damage/4;
+        float temp = (playerScript.damage * 2f + 40f)/4;
         baseScript.ApplyDamage(temp);
         yield return new WaitForSeconds(1.0f);
         baseScript.ApplyDamage(temp);
