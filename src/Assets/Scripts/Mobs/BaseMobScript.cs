@@ -477,9 +477,8 @@ public class BaseMobScript : MonoBehaviour, IDamagable
 		if(indestructable == false)
 		{
 			Collider objCollider = GetComponent<Collider>();
-			GameObject currentTextPrefab = DamageTextGO;
 			Vector3 currentTextPos = new Vector3(transform.position.x, transform.position.y + (objCollider.bounds.size.y / 3), transform.position.z + 0.3f);
-			GameObject currentText = Instantiate(currentTextPrefab, currentTextPos, Quaternion.Euler(90, 0, 0));
+			GameObject currentText = Instantiate(DamageTextGO, currentTextPos, Quaternion.Euler(90, 0, 0));
 			currentText.GetComponent<TextMeshPro>().text = Mathf.RoundToInt(damage).ToString();
 			
 			currentHealth -= damage;
