@@ -12,7 +12,7 @@ public class OpenGarage : MonoBehaviour
 
     private SaveGame saveManager;                   //Reference to save manager script
     SkinManager skinScript;                         //Script reference
-    JsonStatsManager saveGame;
+    JsonStatsManager jsonStats;
 
 
     //Reference to input manager
@@ -43,7 +43,7 @@ public class OpenGarage : MonoBehaviour
 
         saveManager = FindObjectOfType<SaveGame>();                                     //Get SaveGame script
         skinScript = FindObjectOfType<SkinManager>();                                   //Get SkinManager script
-        saveGame = FindObjectOfType<JsonStatsManager>(); //Search for object in hierarchy of type JsonStatsManager
+        jsonStats = FindObjectOfType<JsonStatsManager>(); //Search for object in hierarchy of type JsonStatsManager
     }
 
     void Update()
@@ -94,7 +94,7 @@ public class OpenGarage : MonoBehaviour
         Time.timeScale = 1;         //Resume game
         thePlayer.transform.position = spawnPlayer.position; //Move Damon back to the spawn location
 
-        saveGame.SaveToFile();
+        jsonStats.SaveToFile();
     }
 
     public void EquipBlue()
@@ -109,7 +109,7 @@ public class OpenGarage : MonoBehaviour
         Time.timeScale = 1;         //Resume game
         thePlayer.transform.position = spawnPlayer.position; //Move Damon back to the spawn location
 
-        saveGame.SaveToFile();
+        jsonStats.SaveToFile();
     }
 
     public void GoBack() //go back to game without changing the skin
